@@ -1,0 +1,906 @@
+internal partial class Module1
+{
+	internal unsafe static short SetFormatCode(EZGemPlus* h, sbyte* szItemName, sbyte* szFormatCode)
+	{
+		short s = EZGEM_SetFormatCode(*(int*)h, szItemName, szFormatCode);
+		return s;
+	}
+
+	internal unsafe static void SetRemoteCommandErrorCode(EZGemPlus* h, int lMsgId, sbyte* szCommand, short nParamIndex, short nErrorCode)
+	{
+		EZGEM_SetRemoteCommandErrorCode(*(int*)h, lMsgId, szCommand, nParamIndex, nErrorCode);
+	}
+
+	internal unsafe static int ResetMsgReceived(EZGemPlus* h, int lMsgId)
+	{
+		int s = EZGEM_ResetMsgReceived(*(int*)h, lMsgId);
+		return s;
+	}
+
+	internal unsafe static int SetLoadPort(EZGemPlus* h, int nPortID, int nTransferState, int nAccessMode, sbyte* strLocationName, sbyte* strCarrierID)
+	{
+		int s = EZGEM_SetLoadPort(*(int*)h, nPortID, nTransferState, nAccessMode, strLocationName, strCarrierID);
+		return s;
+	}
+
+	internal unsafe static int SetTransferState(EZGemPlus* h, int nPortID, int nTransferState)
+	{
+		int s = EZGEM_SetTransferState(*(int*)h, nPortID, nTransferState);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierArrived(EZGemPlus* h, int nPortID)
+	{
+		int s = EZGEM_SetCarrierArrived(*(int*)h, nPortID);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierRemoved(EZGemPlus* h, int nPortID)
+	{
+		int s = EZGEM_SetCarrierRemoved(*(int*)h, nPortID);
+		return s;
+	}
+
+	internal unsafe static int SetDoorState(EZGemPlus* h, int nPortID, int nState)
+	{
+		int s = EZGEM_SetDoorState(*(int*)h, nPortID, nState);
+		return s;
+	}
+
+	internal unsafe static int SetDockState(EZGemPlus* h, int nPortID, int nState)
+	{
+		int s = EZGEM_SetDockState(*(int*)h, nPortID, nState);
+		return s;
+	}
+
+	internal unsafe static int SetClampState(EZGemPlus* h, int nPortID, int nState)
+	{
+		int s = EZGEM_SetClampState(*(int*)h, nPortID, nState);
+		return s;
+	}
+
+	internal unsafe static int SetLoadPortAccessMode(EZGemPlus* h, int nPortID, int nMode)
+	{
+		int s = EZGEM_SetLoadPortAccessMode(*(int*)h, nPortID, nMode);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierAccessState(EZGemPlus* h, int nPortID, int nState, sbyte* strCarrierID)
+	{
+		int s = EZGEM_SetCarrierAccessState(*(int*)h, nPortID, nState, strCarrierID);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierIDRead(EZGemPlus* h, int nPortID, sbyte* strCarrierID, int nResult)
+	{
+		int s = EZGEM_SetCarrierIDRead(*(int*)h, nPortID, strCarrierID, nResult);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierIDStatus(EZGemPlus* h, int nPortID, sbyte* strCarrierID, int nStatus)
+	{
+		int s = EZGEM_SetCarrierIDStatus(*(int*)h, nPortID, strCarrierID, nStatus);
+		return s;
+	}
+
+	internal unsafe static int SetSlotMapRead(EZGemPlus* h, int nPortID, sbyte* strCarrierID, sbyte* strSlotMap, int nResult)
+	{
+		int s = EZGEM_SetSlotMapRead(*(int*)h, nPortID, strCarrierID, strSlotMap, nResult);
+		return s;
+	}
+
+	internal unsafe static int SetSlotMapStatus(EZGemPlus* h, int nPortID, sbyte* strCarrierID, int nStatus)
+	{
+		int s = EZGEM_SetSlotMapStatus(*(int*)h, nPortID, strCarrierID, nStatus);
+		return s;
+	}
+
+	internal unsafe static int ReplyCarrierAction(EZGemPlus* h, int lMsgId, int CAACK)
+	{
+		int s = EZGEM_ReplyCarrierAction(*(int*)h, lMsgId, CAACK);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierActionErrorCode(EZGemPlus* h, int lMsgId, int nErrorCode, sbyte* strErrorText)
+	{
+		int s = EZGEM_SetCarrierActionErrorCode(*(int*)h, lMsgId, nErrorCode, strErrorText);
+		return s;
+	}
+
+	internal unsafe static int DeleteCarrier(EZGemPlus* h, sbyte* sCarrierID)
+	{
+		int s = EZGEM_DeleteCarrier(*(int*)h, sCarrierID);
+		return s;
+	}
+
+	internal unsafe static int DeleteAllCarrier(EZGemPlus* h)
+	{
+		int s = EZGEM_DeleteAllCarrier(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int CreateCarrierLoc(EZGemPlus* h, sbyte* szLocationID)
+	{
+		int s = EZGEM_CreateCarrierLoc(*(int*)h, szLocationID);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierMove(EZGemPlus* h, sbyte* szCarrierID, sbyte* szLocationID)
+	{
+		int s = EZGEM_SetCarrierMove(*(int*)h, szCarrierID, szLocationID);
+		return s;
+	}
+
+	internal unsafe static int GetCarrierCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetCarrierCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int GetCarrierLocCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetCarrierLocCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int SetCarrierInternalBufferMode(EZGemPlus* h, int nMode)
+	{
+		int s = EZGEM_SetCarrierInternalBufferMode(*(int*)h, nMode);
+		return s;
+	}
+
+	internal unsafe static int GetHostSetPrJobCount(EZGemPlus* h, int lMsgId)
+	{
+		int s = EZGEM_GetHostSetPrJobCount(*(int*)h, lMsgId);
+		return s;
+	}
+
+	internal unsafe static int GetPrJobRecipeMethod(EZGemPlus* h, sbyte* szPrJobID, int* pnRecipeMethod)
+	{
+		int s = EZGEM_GetPrJobRecipeMethod(*(int*)h, szPrJobID, pnRecipeMethod);
+		return s;
+	}
+
+	internal unsafe static int SetPrJobErrorCode(EZGemPlus* h, int lMsgId, sbyte* szPrJobID, int nErrorCode, sbyte* szErrorText)
+	{
+		int s = EZGEM_SetPrJobErrorCode(*(int*)h, lMsgId, szPrJobID, nErrorCode, szErrorText);
+		return s;
+	}
+
+	internal unsafe static int ReplyHostSetPrJob(EZGemPlus* h, int lMsgId)
+	{
+		int s = EZGEM_ReplyHostSetPrJob(*(int*)h, lMsgId);
+		return s;
+	}
+
+	internal unsafe static int ReplyPrJobCommand(EZGemPlus* h, int lMsgId)
+	{
+		int s = EZGEM_ReplyPrJobCommand(*(int*)h, lMsgId);
+		return s;
+	}
+
+	internal unsafe static int GetPrJobCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetPrJobCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int DeletePrJob(EZGemPlus* h, sbyte* szPrJobID)
+	{
+		int s = EZGEM_DeletePrJob(*(int*)h, szPrJobID);
+		return s;
+	}
+
+	internal unsafe static int DeleteAllPrJob(EZGemPlus* h)
+	{
+		int s = EZGEM_DeleteAllPrJob(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int GetPrJobState(EZGemPlus* h, sbyte* szPrJobID, int* pnPrJobState)
+	{
+		int s = EZGEM_GetPrJobState(*(int*)h, szPrJobID, pnPrJobState);
+		return s;
+	}
+
+	internal unsafe static int SetPrJobState(EZGemPlus* h, sbyte* szPrJobID, int nPrJobState)
+	{
+		int s = EZGEM_SetPrJobState(*(int*)h, szPrJobID, nPrJobState);
+		return s;
+	}
+
+	internal unsafe static int CreatePrJob(EZGemPlus* h, sbyte* sPrJobID, int nAutoStart, sbyte* sCarrierList, sbyte* sSlotList, sbyte* sPPID)
+	{
+		int s = EZGEM_CreatePrJob(*(int*)h, sPrJobID, nAutoStart, sCarrierList, sSlotList, sPPID);
+		return s;
+	}
+
+	internal unsafe static int AddPrJobParam(EZGemPlus* h, sbyte* sPrJobID, sbyte* sParamName, sbyte* sParamVal)
+	{
+		int s = EZGEM_AddPrJobParam(*(int*)h, sPrJobID, sParamName, sParamVal);
+		return s;
+	}
+
+	internal unsafe static int GetCtrlJobInfo(EZGemPlus* h, sbyte* szCtrlJobID, int* pnPrJobCount, int* pnAutoStart)
+	{
+		int s = EZGEM_GetCtrlJobInfo(*(int*)h, szCtrlJobID, pnPrJobCount, pnAutoStart);
+		return s;
+	}
+
+	internal unsafe static int GetCtrlJobMtrlOutMapCount(EZGemPlus* h, sbyte* szCtrlJobID, int* pnMtrlOutMapCount)
+	{
+		int s = EZGEM_GetCtrlJobMtrlOutMapCount(*(int*)h, szCtrlJobID, pnMtrlOutMapCount);
+		return s;
+	}
+
+	internal unsafe static int GetCtrlJobCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetCtrlJobCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int ReplyCtrlJob(EZGemPlus* h, int lMsgId)
+	{
+		int s = EZGEM_ReplyCtrlJob(*(int*)h, lMsgId);
+		return s;
+	}
+
+	internal unsafe static int ReplyCtrlJobCommand(EZGemPlus* h, int lMsgId)
+	{
+		int s = EZGEM_ReplyCtrlJobCommand(*(int*)h, lMsgId);
+		return s;
+	}
+
+	internal unsafe static int DeleteCtrlJob(EZGemPlus* h, sbyte* szCtrlJobID)
+	{
+		int s = EZGEM_DeleteCtrlJob(*(int*)h, szCtrlJobID);
+		return s;
+	}
+
+	internal unsafe static int DeleteAllCtrlJob(EZGemPlus* h)
+	{
+		int s = EZGEM_DeleteAllCtrlJob(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int SetCtrlJobState(EZGemPlus* h, sbyte* szCtrlJobID, int nState)
+	{
+		int s = EZGEM_SetCtrlJobState(*(int*)h, szCtrlJobID, nState);
+		return s;
+	}
+
+	internal unsafe static int GetCtrlJobState(EZGemPlus* h, sbyte* szCtrlJobID, int* pnState)
+	{
+		int s = EZGEM_GetCtrlJobState(*(int*)h, szCtrlJobID, pnState);
+		return s;
+	}
+
+	internal unsafe static int CreateCtrlJob(EZGemPlus* h, sbyte* sCtrlJobID, sbyte* sPrJobList, int nAutoStat)
+	{
+		int s = EZGEM_CreateCtrlJob(*(int*)h, sCtrlJobID, sPrJobList, nAutoStat);
+		return s;
+	}
+
+	internal unsafe static int AddCtrlJobCarrierInputSpec(EZGemPlus* h, sbyte* szCtrlJobID, sbyte* szCarrierID)
+	{
+		int s = EZGEM_AddCtrlJobCarrierInputSpec(*(int*)h, szCtrlJobID, szCarrierID);
+		return s;
+	}
+
+	internal unsafe static int AddCtrlJobMtrlOutSpec(EZGemPlus* h, sbyte* szCtrlJobID, sbyte* szSrcCarrierID, sbyte* szSrcSlotList, sbyte* szDestCarrierID, sbyte* szDestSlotList)
+	{
+		int s = EZGEM_AddCtrlJobMtrlOutSpec(*(int*)h, szCtrlJobID, szSrcCarrierID, szSrcSlotList, szDestCarrierID, szDestSlotList);
+		return s;
+	}
+
+	internal unsafe static int CreateSubstLoc(EZGemPlus* h, sbyte* sLocID)
+	{
+		int s = EZGEM_CreateSubstLoc(*(int*)h, sLocID);
+		return s;
+	}
+
+	internal unsafe static int CreateSubstBatchLoc(EZGemPlus* h, sbyte* sBatchLocID)
+	{
+		int s = EZGEM_CreateSubstBatchLoc(*(int*)h, sBatchLocID);
+		return s;
+	}
+
+	internal unsafe static int CreateSubstrate(EZGemPlus* h, sbyte* sSubstID)
+	{
+		int s = EZGEM_CreateSubstrate(*(int*)h, sSubstID);
+		return s;
+	}
+
+	internal unsafe static int GetSubstLocCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetSubstLocCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int GetSubstBatchLocCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetSubstBatchLocCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int GetSubstrateCount(EZGemPlus* h)
+	{
+		int s = EZGEM_GetSubstrateCount(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int GetSubstrateState(EZGemPlus* h, sbyte* sSubstID, int* pnTranState, int* pnProcState, int* pnReadState)
+	{
+		int s = EZGEM_GetSubstrateState(*(int*)h, sSubstID, pnTranState, pnProcState, pnReadState);
+		return s;
+	}
+
+	internal unsafe static int DeleteAllSubstrate(EZGemPlus* h)
+	{
+		int s = EZGEM_DeleteAllSubstrate(*(int*)h);
+		return s;
+	}
+
+	internal unsafe static int DeleteSubstrate(EZGemPlus* h, sbyte* sSubstID)
+	{
+		int s = EZGEM_DeleteSubstrate(*(int*)h, sSubstID);
+		return s;
+	}
+
+	internal unsafe static int SetSubstrateMove(EZGemPlus* h, sbyte* sSubstID, sbyte* sToLocID, int nTransferState)
+	{
+		int s = EZGEM_SetSubstrateMove(*(int*)h, sSubstID, sToLocID, nTransferState);
+		return s;
+	}
+
+	internal unsafe static int SetSubstBatchMove(EZGemPlus* h, int nCount, CStringArray* psaSubstList, sbyte* sBatchLocID, int nStartPosInBatch, int nTransState)
+	{
+		char** ptr = null;
+		int num;
+		if (nCount > 0)
+		{
+			uint num2 = (uint)nCount;
+			uint num3;
+			if (num2 <= 1073741823u)
+			{
+				num3 = num2 * 4u;
+			}
+			else
+			{
+				num3 = uint.MaxValue;
+			}
+			ptr = (char**)hsu(num3);
+		}
+		num = 0;
+		while (num < nCount)
+		{
+			*(int*)((nint)ptr + (nint)num * 4) = hpc(hsq(psaSubstList, num));
+			num++;
+		}
+		int num4 = EZGEM_SetSubstBatchMove(*(int*)h, nCount, ptr, sBatchLocID, nStartPosInBatch, nTransState);
+		int num5 = 0;
+		while (num5 < nCount)
+		{
+			SysFreeString(*(int*)((nint)ptr + (nint)num5 * 4));
+			num5++;
+		}
+		hoy((void*)ptr);
+		ptr = null;
+		return num4;
+	}
+
+	internal unsafe static int SetSubstTranState(EZGemPlus* h, sbyte* sSubstID, int nTranState)
+	{
+		int s = EZGEM_SetSubstTranState(*(int*)h, sSubstID, nTranState);
+		return s;
+	}
+
+	internal unsafe static int SetSubstProcState(EZGemPlus* h, sbyte* sSubstID, int nProcState)
+	{
+		int s = EZGEM_SetSubstProcState(*(int*)h, sSubstID, nProcState);
+		return s;
+	}
+
+	internal unsafe static int SetSubstReadState(EZGemPlus* h, sbyte* sSubstID, int nReadState)
+	{
+		int s = EZGEM_SetSubstReadState(*(int*)h, sSubstID, nReadState);
+		return s;
+	}
+
+	internal unsafe static int SetSubstIDRead(EZGemPlus* h, sbyte* sSubstID, sbyte* sReadID, int nReadResult)
+	{
+		int s = EZGEM_SetSubstIDRead(*(int*)h, sSubstID, sReadID, nReadResult);
+		return s;
+	}
+
+	internal unsafe static int ReplySubstAction(EZGemPlus* h, int lMsgId, int nRetCode, int nErrCode, sbyte* szErrText)
+	{
+		int s = EZGEM_ReplySubstAction(*(int*)h, lMsgId, nRetCode, nErrCode, szErrText);
+		return s;
+	}
+
+	internal unsafe static int SetSubstLocState(EZGemPlus* h, sbyte* sLocID, int nLocState)
+	{
+		int s = EZGEM_SetSubstLocState(*(int*)h, sLocID, nLocState);
+		return s;
+	}
+
+	internal unsafe static int GetAttrName(EZGemPlus* h, sbyte* sObjType, char** psAttrNameList)
+	{
+		int s = EZGEM_GetAttrName(*(int*)h, sObjType, psAttrNameList);
+		return s;
+	}
+
+	internal unsafe static int GetAttrData(EZGemPlus* h, sbyte* sObjType, sbyte* sObjID, sbyte* sAttrName, char** psAttrData)
+	{
+		int s = EZGEM_GetAttrData(*(int*)h, sObjType, sObjID, sAttrName, psAttrData);
+		return s;
+	}
+
+	internal unsafe static int SetAttrData(EZGemPlus* h, sbyte* sObjType, sbyte* sObjID, sbyte* sAttrName, sbyte* sNewVal)
+	{
+		int s = EZGEM_SetAttrData(*(int*)h, sObjType, sObjID, sAttrName, sNewVal);
+		return s;
+	}
+
+	internal unsafe static int GetObjectList(EZGemPlus* h, sbyte* sObjType, char** psObjList)
+	{
+		int s = EZGEM_GetObjectList(*(int*)h, sObjType, psObjList);
+		return s;
+	}
+
+	internal unsafe static void DestroyMemberList(std.dt* h)
+	{
+		hdk((std.dt*)((nint)h + 96));
+		hpg((std.eh*)((nint)h + 96));
+	}
+
+	internal unsafe static void DoDataExchange(CEZGemPlusDLL_SampleDlg* h, CDataExchange* pDX)
+	{
+		hsh((CWnd*)h, pDX);
+		DDX_Control(pDX, 1009, (CWnd*)((nint)h + 304));
+		DDX_Control(pDX, 1010, (CWnd*)((nint)h + 420));
+		DDX_Control(pDX, 1011, (CWnd*)((nint)h + 536));
+		DDX_Text(pDX, 1020, (ATL.dv*)((nint)h + 656));
+		DDX_Text(pDX, 1022, (ATL.dv*)((nint)h + 660));
+		DDX_Control(pDX, 1030, (CWnd*)((nint)h + 664));
+		DDX_Control(pDX, 1037, (CWnd*)((nint)h + 780));
+		DDX_Control(pDX, 1034, (CWnd*)((nint)h + 896));
+		DDX_Control(pDX, 1035, (CWnd*)((nint)h + 1012));
+		DDX_Control(pDX, 1036, (CWnd*)((nint)h + 1128));
+		DDX_Control(pDX, 1031, (CWnd*)((nint)h + 1244));
+		DDX_Control(pDX, 1032, (CWnd*)((nint)h + 1360));
+		DDX_Text(pDX, 1025, (ATL.dv*)((nint)h + 1476));
+		DDX_Text(pDX, 1043, (ATL.dv*)((nint)h + 1480));
+		DDX_Control(pDX, 1050, (CWnd*)((nint)h + 1484));
+		DDX_Text(pDX, 1053, (ATL.dv*)((nint)h + 1604));
+		DDX_Control(pDX, 1057, (CWnd*)((nint)h + 1612));
+		DDX_Text(pDX, 1056, (ATL.dv*)((nint)h + 1728));
+		DDX_Text(pDX, 1058, (ATL.dv*)((nint)h + 1732));
+		DDX_Control(pDX, 1061, (CWnd*)((nint)h + 1736));
+		DDX_Control(pDX, 1064, (CWnd*)((nint)h + 1856));
+		DDX_Control(pDX, 1077, (CWnd*)((nint)h + 1972));
+		DDX_Control(pDX, 1078, (CWnd*)((nint)h + 2088));
+		DDX_Control(pDX, 1098, (CWnd*)((nint)h + 2204));
+		DDX_Control(pDX, 1080, (CWnd*)((nint)h + 2320));
+		DDX_Control(pDX, 1081, (CWnd*)((nint)h + 2436));
+		DDX_Control(pDX, 1079, (CWnd*)((nint)h + 2552));
+		DDX_Control(pDX, 1104, (CWnd*)((nint)h + 2668));
+		DDX_Control(pDX, 1105, (CWnd*)((nint)h + 2784));
+		DDX_Control(pDX, 1106, (CWnd*)((nint)h + 2900));
+		DDX_Control(pDX, 1107, (CWnd*)((nint)h + 3016));
+		DDX_Control(pDX, 1088, (CWnd*)((nint)h + 3132));
+		DDX_Text(pDX, 1109, (ATL.dv*)((nint)h + 3248));
+		DDX_Text(pDX, 1051, (ATL.dv*)((nint)h + 3252));
+		DDX_Control(pDX, 1113, (CWnd*)((nint)h + 3256));
+		DDX_Control(pDX, 1115, (CWnd*)((nint)h + 3372));
+		DDX_Control(pDX, 1112, (CWnd*)((nint)h + 3488));
+		DDX_Control(pDX, 1124, (CWnd*)((nint)h + 3604));
+		DDX_Control(pDX, 1123, (CWnd*)((nint)h + 3720));
+		DDX_Control(pDX, 1125, (CWnd*)((nint)h + 3836));
+		DDX_Text(pDX, 1130, (ATL.dv*)((nint)h + 3952));
+		DDX_Control(pDX, 1131, (CWnd*)((nint)h + 3956));
+		DDX_Control(pDX, 1134, (CWnd*)((nint)h + 4072));
+	}
+
+	internal unsafe static AFX_MSGMAP* GetMessageMap(CEZGemPlusDLL_SampleDlg* h)
+	{
+		AFX_MSGMAP* s = gzb();
+		return s;
+	}
+
+	internal unsafe static void OnSysCommand(CEZGemPlusDLL_SampleDlg* h, uint nID, int lParam)
+	{
+		if ((nID & 65520u) != 16u)
+		{
+			hsb((CWnd*)h, nID, lParam);
+		}
+	}
+
+	internal unsafe static HICON__* OnQueryDragIcon(CEZGemPlusDLL_SampleDlg* h)
+	{
+		HICON__* s = (HICON__*)(*(int*)((nint)h + 188));
+		return s;
+	}
+
+	internal unsafe static void OnEZGemPlusEvent(void* lpHandle, short nEventId, int lParam)
+	{
+		CEZGemPlusDLL_SampleDlg* h = (CEZGemPlusDLL_SampleDlg*)lpHandle;
+		gzr(h, nEventId, lParam);
+	}
+
+	internal unsafe static void OnEZGemPlusMsg(void* lpHandle, int lMsgId)
+	{
+		CEZGemPlusDLL_SampleDlg* h = (CEZGemPlusDLL_SampleDlg*)lpHandle;
+		gzs(h, lMsgId);
+	}
+
+	internal unsafe static std.fh* CopyListIterator(std.fh* h, std.fh* s)
+	{
+		CopyListConstIterator((std.fi*)h, (std.fi*)s);
+		std.fh* t = h;
+		return t;
+	}
+
+	internal unsafe static std.fi* CopyListConstIterator(std.fi* h, std.fi* s)
+	{
+		CopyListUncheckedIterator((std.fj*)h, (std.fj*)s);
+		std.fi* t = h;
+		return t;
+	}
+
+	internal unsafe static std.fj* CopyListUncheckedIterator(std.fj* h, std.fj* s)
+	{
+		CopyListIteratorBase((std.fk*)h, (std.fk*)s);
+		*(int*)((nint)h + 8) = *(int*)((nint)s + 8);
+		std.fj* t = h;
+		return t;
+	}
+
+	internal unsafe static std.fk* CopyListIteratorBase(std.fk* h, std.fk* s)
+	{
+		gnq((std._Iterator_base12*)h, (std._Iterator_base12*)s);
+		std.fk* t = h;
+		return t;
+	}
+
+	internal unsafe static void OnClickedGemCommand(CEZGemPlusDLL_SampleDlg* h)
+	{
+		gua((EZGemPlus*)((nint)h + 184));
+	}
+
+	internal unsafe static void OnClickedAlarmSet(CEZGemPlusDLL_SampleDlg* h)
+	{
+		gum((EZGemPlus*)((nint)h + 184), 4001, 228);
+	}
+
+	internal unsafe static void OnClickedAlarmClear(CEZGemPlusDLL_SampleDlg* h)
+	{
+		gum((EZGemPlus*)((nint)h + 184), 4001, 0);
+	}
+
+	internal unsafe static void OnClickedEvent1004(CEZGemPlusDLL_SampleDlg* h)
+	{
+		gul((EZGemPlus*)((nint)h + 184), 1004);
+	}
+
+	internal unsafe static void OnClickedEvent1005(CEZGemPlusDLL_SampleDlg* h)
+	{
+		gul((EZGemPlus*)((nint)h + 184), 1005);
+	}
+
+	internal unsafe static void OnClickedTransferState3(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetTransferState((EZGemPlus*)((nint)h + 184), num, 3);
+		hqu((CComboBox*)((nint)h + 780), 5);
+		hqt(hrn((CWnd*)h, 1037));
+	}
+
+	internal unsafe static void OnClickedCarrierArrived(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetCarrierArrived((EZGemPlus*)((nint)h + 184), num);
+	}
+
+	internal unsafe static void OnClickedTransferState4(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetTransferState((EZGemPlus*)((nint)h + 184), num, 4);
+	}
+
+	internal unsafe static void OnClickedCarrierRemoved(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetCarrierRemoved((EZGemPlus*)((nint)h + 184), num);
+	}
+
+	internal unsafe static void OnClickedAccessMode(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		int num2 = hrf((CButton*)hrn((CWnd*)h, 1034));
+		SetLoadPortAccessMode((EZGemPlus*)((nint)h + 184), num, num2);
+	}
+
+	internal unsafe static void OnClickedDock(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetDockState((EZGemPlus*)((nint)h + 184), num, 1);
+	}
+
+	internal unsafe static void OnClickedDoorState1(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetDoorState((EZGemPlus*)((nint)h + 184), num, 1);
+	}
+
+	internal unsafe static void OnClickedDoorState0(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetDoorState((EZGemPlus*)((nint)h + 184), num, 0);
+	}
+
+	internal unsafe static void OnClickedUndock(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetDockState((EZGemPlus*)((nint)h + 184), num, 0);
+	}
+
+	internal unsafe static void OnClickedClamp(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetClampState((EZGemPlus*)((nint)h + 184), num, 1);
+	}
+
+	internal unsafe static void OnClickedUnclamp(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetClampState((EZGemPlus*)((nint)h + 184), num, 0);
+	}
+
+	internal unsafe static void OnClickedTransferState5(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetTransferState((EZGemPlus*)((nint)h + 184), num, 5);
+	}
+
+	internal unsafe static void OnClickedCarrierIDVerified(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 2);
+	}
+
+	internal unsafe static void OnClickedCarrierIDVerifyFailed(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 3);
+	}
+
+	internal unsafe static void OnClickedSlotMapVerified(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 2);
+	}
+
+	internal unsafe static void OnClickedSlotMapVerifyFailed(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		int num = 0;
+		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		{
+			num = 1;
+		}
+		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		{
+			num = 2;
+		}
+		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 3);
+	}
+
+	internal unsafe static void OnClickedForwardFirst(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hbo(h);
+	}
+
+	internal unsafe static void OnClickedForwardSecond(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hbp(h);
+	}
+
+	internal unsafe static void OnClickedDeleteAllSubstrate(CEZGemPlusDLL_SampleDlg* h)
+	{
+		DeleteAllSubstrate((EZGemPlus*)((nint)h + 184));
+	}
+
+	internal unsafe static std.dh* AssignString(std.dh* h, sbyte* _Ptr)
+	{
+		std.dh* s = hdz(h, _Ptr);
+		return s;
+	}
+
+	internal unsafe static sbyte* GetCString(std.dh* h)
+	{
+		sbyte* s = huc(h);
+		return s;
+	}
+
+	internal unsafe static uint GetCapacity(std.dh* h)
+	{
+		uint s = (uint)(*(int*)((nint)h + 20));
+		return s;
+	}
+
+	internal unsafe static int Underflow(std.er* h)
+	{
+		int s;
+		if (hpm((std.dz*)h) == null)
+		{
+			s = gsx();
+		}
+		else if ((nuint)(nint)hpm((std.dz*)h) < (nuint)(nint)hpp((std.dz*)h))
+		{
+			s = gsu(hpm((std.dz*)h));
+		}
+		else if ((*(int*)((nint)h + 64) & 4) != 0 || hpo((std.dz*)h) == null || ((nuint)(nint)hpo((std.dz*)h) <= (nuint)(nint)hpm((std.dz*)h) && (uint)(*(int*)((nint)h + 60)) <= (nuint)(nint)hpm((std.dz*)h)))
+		{
+			s = gsx();
+		}
+		else
+		{
+			if ((uint)(*(int*)((nint)h + 60)) < (nuint)(nint)hpo((std.dz*)h))
+			{
+				*(int*)((nint)h + 60) = (int)(nint)hpo((std.dz*)h);
+			}
+			hpr((std.dz*)h, hpl((std.dz*)h), hpm((std.dz*)h), *(int*)((nint)h + 60));
+			s = gsu(hpm((std.dz*)h));
+		}
+		return s;
+	}
+
+	internal unsafe static std.fh* PreIncrement(std.fh* h)
+	{
+		gpp((std.fi*)h);
+		return h;
+	}
+
+	internal unsafe static std.fp* GetIteratorProxy(std.fh* h)
+	{
+		std.fp* s = hel(h);
+		return s;
+	}
+}
