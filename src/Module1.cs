@@ -384,7 +384,7 @@ internal partial class Module1
 			SysFreeString(*(int*)((nint)ptr + (nint)num5 * 4));
 			num5++;
 		}
-		hoy((void*)ptr);
+		delete((void*)ptr);
 		ptr = null;
 		return num4;
 	}
@@ -566,27 +566,27 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedGemCommand(CEZGemPlusDLL_SampleDlg* h)
 	{
-		gua((EZGemPlus*)((nint)h + 184));
+		GemGoOnlineRemote((EZGemPlus*)((nint)h + 184));
 	}
 
 	internal unsafe static void OnClickedAlarmSet(CEZGemPlusDLL_SampleDlg* h)
 	{
-		gum((EZGemPlus*)((nint)h + 184), 4001, 228);
+		GemSendAlarmReport((EZGemPlus*)((nint)h + 184), 4001, 228);
 	}
 
 	internal unsafe static void OnClickedAlarmClear(CEZGemPlusDLL_SampleDlg* h)
 	{
-		gum((EZGemPlus*)((nint)h + 184), 4001, 0);
+		GemSendAlarmReport((EZGemPlus*)((nint)h + 184), 4001, 0);
 	}
 
 	internal unsafe static void OnClickedEvent1004(CEZGemPlusDLL_SampleDlg* h)
 	{
-		gul((EZGemPlus*)((nint)h + 184), 1004);
+		GemSendEventReport((EZGemPlus*)((nint)h + 184), 1004);
 	}
 
 	internal unsafe static void OnClickedEvent1005(CEZGemPlusDLL_SampleDlg* h)
 	{
-		gul((EZGemPlus*)((nint)h + 184), 1005);
+		GemSendEventReport((EZGemPlus*)((nint)h + 184), 1005);
 	}
 
 	internal unsafe static void OnClickedTransferState3(CEZGemPlusDLL_SampleDlg* h)
@@ -855,7 +855,7 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetCString(std.dh* h)
 	{
-		sbyte* s = huc(h);
+		sbyte* s = NarrowStringData(h);
 		return s;
 	}
 
@@ -870,15 +870,15 @@ internal partial class Module1
 		int s;
 		if (hpm((std.dz*)h) == null)
 		{
-			s = gsx();
+			s = Eof();
 		}
 		else if ((nuint)(nint)hpm((std.dz*)h) < (nuint)(nint)hpp((std.dz*)h))
 		{
-			s = gsu(hpm((std.dz*)h));
+			s = NarrowCharToInt(hpm((std.dz*)h));
 		}
 		else if ((*(int*)((nint)h + 64) & 4) != 0 || hpo((std.dz*)h) == null || ((nuint)(nint)hpo((std.dz*)h) <= (nuint)(nint)hpm((std.dz*)h) && (uint)(*(int*)((nint)h + 60)) <= (nuint)(nint)hpm((std.dz*)h)))
 		{
-			s = gsx();
+			s = Eof();
 		}
 		else
 		{
@@ -887,14 +887,14 @@ internal partial class Module1
 				*(int*)((nint)h + 60) = (int)(nint)hpo((std.dz*)h);
 			}
 			hpr((std.dz*)h, hpl((std.dz*)h), hpm((std.dz*)h), *(int*)((nint)h + 60));
-			s = gsu(hpm((std.dz*)h));
+			s = NarrowCharToInt(hpm((std.dz*)h));
 		}
 		return s;
 	}
 
 	internal unsafe static std.fh* PreIncrement(std.fh* h)
 	{
-		gpp((std.fi*)h);
+		IncrementTreeIterator((std.fj*)h);
 		return h;
 	}
 

@@ -229,7 +229,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe global::std.fi* CopyTreeConstIterator(global::std.fi* self, global::std.fi* other)
     {
-        global::Module1.gpr((global::std.fj*)self, (global::std.fj*)other);
+        global::Module1.CopyListUncheckedIterator((global::std.fj*)self, (global::std.fj*)other);
         return self;
     }
 
@@ -661,7 +661,7 @@ internal partial class Module1
 
     internal static unsafe void PairBaseDestruct(global::std.fw* self)
     {
-        global::Module1.got((global::std.dh*)((nint)self + 4));
+        global::Module1.NarrowStringTidy((global::std.dh*)((nint)self + 4), true, 0U);
     }
 
     internal static unsafe uint GetApplicationRecoveryPingInterval(global::CWinApp* self)
