@@ -903,4 +903,129 @@ internal partial class Module1
 		std.fp* s = hel(h);
 		return s;
 	}
+
+	static readonly System.Collections.Generic.Dictionary<string, nint> literals = new System.Collections.Generic.Dictionary<string, nint>();
+
+	static unsafe AFX_MSGMAP* dlgMessageMap;
+
+	// a C string literal: static storage, made once
+	internal unsafe static sbyte* Lit(string s)
+	{
+		if (!literals.TryGetValue(s, out nint p))
+		{
+			p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(s);
+			literals[s] = p;
+		}
+		return (sbyte*)p;
+	}
+
+	// CEZGemPlusDLL_SampleDlg::CEZGemPlusDLL_SampleDlg
+	internal unsafe static CEZGemPlusDLL_SampleDlg* ConstructDialog(CEZGemPlusDLL_SampleDlg* h)
+	{
+		memset(h, 0, 4188U);
+		GemConstruct((EZGemPlus*)((nint)h + 184));
+		*(int*)((nint)h + 188) = LoadIcon(128);
+		return h;
+	}
+
+	// CEZGemPlusDLL_SampleDlg::OnInitDialog
+	internal unsafe static int OnInitDialog(CEZGemPlusDLL_SampleDlg* h)
+	{
+		EZGemPlus* gem = (EZGemPlus*)((nint)h + 184);
+		hrg((CWnd*)h, 0);
+		GemSetCallback(gem, h);
+		GemSetModelName(gem, Lit("EZGemPlusDLL_Sample"));
+		GemSetSoftRev(gem, Lit("1.0"));
+		GemSetLogFile(gem, Lit("EZGemPlusDLL_Sample.log"), 1);
+		GemAddCEID(gem, 1004, Lit("Event1004"), Lit("Event 1004"));
+		GemAddCEID(gem, 1005, Lit("Event1005"), Lit("Event 1005"));
+		GemAddALID(gem, 4001, Lit("Alarm4001"), Lit("100"));
+		SetLoadPort(gem, 1, 3, 0, Lit("LP1"), Lit(""));
+		SetLoadPort(gem, 2, 3, 0, Lit("LP2"), Lit(""));
+		CreateSubstLoc(gem, Lit("PM1"));
+		CreateSubstLoc(gem, Lit("PM2"));
+		GemSetPort(gem, 5000);
+		GemSetPassiveMode(gem, 1);
+		GemStart(gem);
+		return 1;
+	}
+
+	// CEZGemPlusDLL_SampleDlg::GetThisMessageMap
+	internal unsafe static AFX_MSGMAP* gzb()
+	{
+		if (dlgMessageMap == null)
+		{
+			AFX_MSGMAP_ENTRY* e = (AFX_MSGMAP_ENTRY*)hsu((uint)sizeof(AFX_MSGMAP_ENTRY) * 27U);
+			e[0] = new AFX_MSGMAP_ENTRY { nMessage = WM_SYSCOMMAND, nSig = AfxSig_vwl, pfn = (void*)(delegate*<CEZGemPlusDLL_SampleDlg*, uint, int, void>)&OnSysCommand };
+			e[1] = new AFX_MSGMAP_ENTRY { nMessage = WM_QUERYDRAGICON, nSig = AfxSig_hv, pfn = (void*)(delegate*<CEZGemPlusDLL_SampleDlg*, HICON__*>)&OnQueryDragIcon };
+			e[2] = ON_BN_CLICKED(1200, &OnClickedGemCommand);
+			e[3] = ON_BN_CLICKED(1201, &OnClickedAlarmSet);
+			e[4] = ON_BN_CLICKED(1202, &OnClickedAlarmClear);
+			e[5] = ON_BN_CLICKED(1203, &OnClickedEvent1004);
+			e[6] = ON_BN_CLICKED(1204, &OnClickedEvent1005);
+			e[7] = ON_BN_CLICKED(1205, &OnClickedTransferState3);
+			e[8] = ON_BN_CLICKED(1206, &OnClickedCarrierArrived);
+			e[9] = ON_BN_CLICKED(1207, &OnClickedTransferState4);
+			e[10] = ON_BN_CLICKED(1208, &OnClickedCarrierRemoved);
+			e[11] = ON_BN_CLICKED(1209, &OnClickedAccessMode);
+			e[12] = ON_BN_CLICKED(1210, &OnClickedDock);
+			e[13] = ON_BN_CLICKED(1211, &OnClickedDoorState1);
+			e[14] = ON_BN_CLICKED(1212, &OnClickedDoorState0);
+			e[15] = ON_BN_CLICKED(1213, &OnClickedUndock);
+			e[16] = ON_BN_CLICKED(1214, &OnClickedClamp);
+			e[17] = ON_BN_CLICKED(1215, &OnClickedUnclamp);
+			e[18] = ON_BN_CLICKED(1216, &OnClickedTransferState5);
+			e[19] = ON_BN_CLICKED(1217, &OnClickedCarrierIDVerified);
+			e[20] = ON_BN_CLICKED(1218, &OnClickedCarrierIDVerifyFailed);
+			e[21] = ON_BN_CLICKED(1219, &OnClickedSlotMapVerified);
+			e[22] = ON_BN_CLICKED(1220, &OnClickedSlotMapVerifyFailed);
+			e[23] = ON_BN_CLICKED(1221, &OnClickedForwardFirst);
+			e[24] = ON_BN_CLICKED(1222, &OnClickedForwardSecond);
+			e[25] = ON_BN_CLICKED(1223, &OnClickedDeleteAllSubstrate);
+			e[26] = default;
+			dlgMessageMap = (AFX_MSGMAP*)hsu((uint)sizeof(AFX_MSGMAP));
+			dlgMessageMap->pfnGetBaseMap = null;
+			dlgMessageMap->lpEntries = e;
+		}
+		return dlgMessageMap;
+	}
+
+	// CEZGemPlusDLL_SampleDlg::OnEZGemPlusEvent: the event in the log list
+	internal unsafe static void gzr(CEZGemPlusDLL_SampleDlg* h, short nEventId, int lParam)
+	{
+		fixed (byte* line = System.Text.Encoding.ASCII.GetBytes("Event " + nEventId + ", " + lParam + "\0"))
+		{
+			AddString((CListBox*)((nint)h + 304), (sbyte*)line);
+		}
+	}
+
+	// CEZGemPlusDLL_SampleDlg::OnEZGemPlusMsg: the received message's S/F in the log list, then the message closed
+	internal unsafe static void gzs(CEZGemPlusDLL_SampleDlg* h, int lMsgId)
+	{
+		short nStream;
+		short nFunction;
+		short nWbit;
+		int lLength;
+		GemGetMsgInfo((EZGemPlus*)((nint)h + 184), lMsgId, &nStream, &nFunction, &nWbit, &lLength);
+		fixed (byte* line = System.Text.Encoding.ASCII.GetBytes("S" + nStream + "F" + nFunction + "\0"))
+		{
+			AddString((CListBox*)((nint)h + 304), (sbyte*)line);
+		}
+		GemCloseMsg((EZGemPlus*)((nint)h + 184), lMsgId);
+	}
+
+	// CEZGemPlusDLL_SampleDlg: the substrate of edit 1043 forwarded to PM1, created if the driver lacks it
+	internal unsafe static void hbo(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		CreateSubstrate((EZGemPlus*)((nint)h + 184), hsw((ATL.kg*)((nint)h + 1480)));
+		SetSubstrateMove((EZGemPlus*)((nint)h + 184), hsw((ATL.kg*)((nint)h + 1480)), Lit("PM1"), 1);
+	}
+
+	// CEZGemPlusDLL_SampleDlg: the substrate of edit 1043 forwarded to PM2
+	internal unsafe static void hbp(CEZGemPlusDLL_SampleDlg* h)
+	{
+		hrg((CWnd*)h, 1);
+		SetSubstrateMove((EZGemPlus*)((nint)h + 184), hsw((ATL.kg*)((nint)h + 1480)), Lit("PM2"), 2);
+	}
 }

@@ -104,6 +104,40 @@ internal partial class Module1
         return result;
     }
 
+    // WinMain with theApp
+    [global::System.STAThread]
+    internal static unsafe void Main()
+    {
+        global::CEZGemPlusDLL_SampleApp theApp = default;
+        global::Module1.InitInstance(&theApp);
+        global::Module1.DestroyApp(&theApp);
+    }
+
+    // CEZGemPlusDLL_SampleApp::InitInstance: the dialog, run modal; FALSE ends the application
+    internal static unsafe int InitInstance(global::CEZGemPlusDLL_SampleApp* self)
+    {
+        global::CEZGemPlusDLL_SampleDlg* dlg = global::Module1.ConstructDialog((global::CEZGemPlusDLL_SampleDlg*)hsu(4188U));
+        global::Module1.DoModal((global::CWnd*)dlg, 102);
+        global::Module1.GemStop((EZGemPlus*)((nint)dlg + 184));
+        delete((void*)dlg);
+        return 0;
+    }
+
+    // CEZGemPlusDLL_SampleApp::GetThisMessageMap: no entries of its own
+    internal static unsafe global::AFX_MSGMAP* goj()
+    {
+        if (appMessageMap == null)
+        {
+            appMessageMap = (global::AFX_MSGMAP*)hsu((uint)sizeof(global::AFX_MSGMAP));
+            appMessageMap->pfnGetBaseMap = null;
+            appMessageMap->lpEntries = (global::AFX_MSGMAP_ENTRY*)hsu((uint)sizeof(global::AFX_MSGMAP_ENTRY));
+            *appMessageMap->lpEntries = default;
+        }
+        return appMessageMap;
+    }
+
+    static unsafe global::AFX_MSGMAP* appMessageMap;
+
     internal static unsafe void DestroyApp(global::CEZGemPlusDLL_SampleApp* self)
     {
         global::Module1.hoq((global::CWinApp*)self);
@@ -809,6 +843,11 @@ internal partial class Module1
     {
         *(int*)self = EZGEM_CreateClass();
         return self;
+    }
+
+    internal static unsafe void GemSetCallback(EZGemPlus* self, void* lpHandle)
+    {
+        EZGEM_SetCallback(*(int*)self, lpHandle, &OnEZGemPlusEvent, &OnEZGemPlusMsg);
     }
 
     internal static unsafe short GemStart(EZGemPlus* self)
