@@ -105,18 +105,22 @@ public unsafe class DialogTests : IDisposable
         Assert.Contains("1005", events[1]);
     }
 
+    // Clicks each button in turn, reading the attribute it sets on the object from the driver.
+    void Steps(string type, string id, params (int button, string attr, string value)[] steps)
+    {
+        foreach (var step in steps)
+        {
+            Click(step.button);
+            Assert.Equal(step.value, Attr(type, id, step.attr));
+        }
+    }
+
     [Fact]
     public void TransferStatesGoToTheSelectedPortOnly()
     {
-        Click(1207);
-        Assert.Equal("3", Attr("LoadPort", "1", "TransferState"));
+        Steps("LoadPort", "1", (1207, "TransferState", "3"));
         Port(2);
-        Click(1207);
-        Assert.Equal("4", Attr("LoadPort", "2", "TransferState"));
-        Click(1216);
-        Assert.Equal("5", Attr("LoadPort", "2", "TransferState"));
-        Click(1205);
-        Assert.Equal("3", Attr("LoadPort", "2", "TransferState"));
+        Steps("LoadPort", "2", (1207, "TransferState", "4"), (1216, "TransferState", "5"), (1205, "TransferState", "3"));
         Assert.Equal(-1, ((ComboBox)form.Controls["1037"]).SelectedIndex);
         Assert.Contains("TransferState", SecsLog);
     }
@@ -125,28 +129,18 @@ public unsafe class DialogTests : IDisposable
     public void CarrierArrivedAndRemovedAndAccessModeFromTheCheckBox()
     {
         Port(1);
-        Click(1206);
-        Assert.Equal("1", Attr("LoadPort", "1", "CarrierPresent"));
-        Click(1208);
-        Assert.Equal("0", Attr("LoadPort", "1", "CarrierPresent"));
+        Steps("LoadPort", "1", (1206, "CarrierPresent", "1"), (1208, "CarrierPresent", "0"));
         ((CheckBox)form.Controls["1034"]).Checked = true;
-        Click(1209);
-        Assert.Equal("1", Attr("LoadPort", "1", "AccessMode"));
+        Steps("LoadPort", "1", (1209, "AccessMode", "1"));
         ((CheckBox)form.Controls["1034"]).Checked = false;
-        Click(1209);
-        Assert.Equal("0", Attr("LoadPort", "1", "AccessMode"));
+        Steps("LoadPort", "1", (1209, "AccessMode", "0"));
     }
 
     [Fact]
     public void DockDoorAndClampButtons()
     {
         Port(2);
-        (int button, string attr, string value)[] steps = { (1210, "DockState", "1"), (1211, "DoorState", "1"), (1214, "ClampState", "1"), (1213, "DockState", "0"), (1212, "DoorState", "0"), (1215, "ClampState", "0") };
-        foreach (var step in steps)
-        {
-            Click(step.button);
-            Assert.Equal(step.value, Attr("LoadPort", "2", step.attr));
-        }
+        Steps("LoadPort", "2", (1210, "DockState", "1"), (1211, "DoorState", "1"), (1214, "ClampState", "1"), (1213, "DockState", "0"), (1212, "DoorState", "0"), (1215, "ClampState", "0"));
     }
 
     [Fact]
@@ -154,14 +148,7 @@ public unsafe class DialogTests : IDisposable
     {
         Port(1);
         Type(1025, "CAR01");
-        Click(1217);
-        Assert.Equal("2", Attr("Carrier", "CAR01", "IDStatus"));
-        Click(1218);
-        Assert.Equal("3", Attr("Carrier", "CAR01", "IDStatus"));
-        Click(1219);
-        Assert.Equal("2", Attr("Carrier", "CAR01", "SlotMapStatus"));
-        Click(1220);
-        Assert.Equal("3", Attr("Carrier", "CAR01", "SlotMapStatus"));
+        Steps("Carrier", "CAR01", (1217, "IDStatus", "2"), (1218, "IDStatus", "3"), (1219, "SlotMapStatus", "2"), (1220, "SlotMapStatus", "3"));
         Type(1025, "X");
         hrg((CWnd*)dlg, 0);
         Assert.Equal("CAR01", form.Controls["1025"].Text);
