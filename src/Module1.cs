@@ -984,7 +984,7 @@ internal partial class Module1
 			e[25] = ON_BN_CLICKED(1223, &OnClickedDeleteAllSubstrate);
 			e[26] = default;
 			dlgMessageMap = (AFX_MSGMAP*)hsu((uint)sizeof(AFX_MSGMAP));
-			dlgMessageMap->pfnGetBaseMap = null;
+			dlgMessageMap->pfnGetBaseMap = (void*)(delegate*<AFX_MSGMAP*>)&CDialogExMessageMap;
 			dlgMessageMap->lpEntries = e;
 		}
 		return dlgMessageMap;

@@ -35,7 +35,7 @@ internal partial class Module1
 {
     // AfxSig: how a message map entry's handler is called (end of map, void(), void(UINT, LPARAM), HICON())
     internal const int AfxSig_end = 0, AfxSig_vv = 1, AfxSig_vwl = 2, AfxSig_hv = 3;
-    internal const uint WM_COMMAND = 0x111, WM_SYSCOMMAND = 0x112, WM_QUERYDRAGICON = 0x37, BN_CLICKED = 0;
+    internal const uint WM_COMMAND = 0x111, WM_SYSCOMMAND = 0x112, WM_QUERYDRAGICON = 0x37, BN_CLICKED = 0, IDCANCEL = 2;
 
     // the strings behind CString and BSTR handles
     internal static readonly Dictionary<int, string> HeldStrings = new Dictionary<int, string>();
@@ -45,6 +45,7 @@ internal partial class Module1
     static int lastHeldString;
     static Form dlgForm;
     static nint dlgWnd;
+    static unsafe AFX_MSGMAP* baseDlgMessageMap;
 
     static int HoldString(string s)
     {
@@ -67,6 +68,12 @@ internal partial class Module1
                 return;
             }
             base.WndProc(ref m);
+        }
+
+        // the dialog manager: Esc is IDCANCEL, routed through the dialog's map
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            return keyData == Keys.Escape ? OnWndMsg(WM_COMMAND, BN_CLICKED, IDCANCEL, 0, out nint _) : base.ProcessDialogKey(keyData);
         }
     }
 
@@ -105,6 +112,26 @@ internal partial class Module1
     internal unsafe static AFX_MSGMAP_ENTRY ON_BN_CLICKED(uint nID, delegate*<CEZGemPlusDLL_SampleDlg*, void> memberFxn)
     {
         return new AFX_MSGMAP_ENTRY { nMessage = WM_COMMAND, nCode = BN_CLICKED, nID = nID, nLastID = nID, nSig = AfxSig_vv, pfn = memberFxn };
+    }
+
+    // CDialogEx::GetThisMessageMap, the base of the dialog's map: IDCANCEL to CDialog::OnCancel
+    internal unsafe static AFX_MSGMAP* CDialogExMessageMap()
+    {
+        if (baseDlgMessageMap == null)
+        {
+            baseDlgMessageMap = (AFX_MSGMAP*)hsu((uint)sizeof(AFX_MSGMAP));
+            baseDlgMessageMap->pfnGetBaseMap = null;
+            baseDlgMessageMap->lpEntries = (AFX_MSGMAP_ENTRY*)hsu((uint)sizeof(AFX_MSGMAP_ENTRY) * 2U);
+            baseDlgMessageMap->lpEntries[0] = ON_BN_CLICKED(IDCANCEL, &OnCancel);
+            baseDlgMessageMap->lpEntries[1] = default;
+        }
+        return baseDlgMessageMap;
+    }
+
+    // CDialog::OnCancel: EndDialog(IDCANCEL), the window closed
+    internal unsafe static void OnCancel(CEZGemPlusDLL_SampleDlg* h)
+    {
+        dlgForm.Close();
     }
 
     // CDialog::DoModal
@@ -255,7 +282,7 @@ internal partial class Module1
     {
         switch (nID & 0xFFF0)
         {
-            case 0xF060: dlgForm.Close(); break;
+            case 0xF060: OnWndMsg(WM_COMMAND, BN_CLICKED, IDCANCEL, 0, out nint _); break; // WM_CLOSE, which a dialog makes IDCANCEL
             case 0xF020: dlgForm.WindowState = FormWindowState.Minimized; break;
             case 0xF030: dlgForm.WindowState = FormWindowState.Maximized; break;
             case 0xF120: dlgForm.WindowState = FormWindowState.Normal; break;

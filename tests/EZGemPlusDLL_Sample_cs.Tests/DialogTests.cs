@@ -192,4 +192,12 @@ public unsafe class DialogTests : IDisposable
         SysCommand(form, 0xF060);
         Assert.False(form.Visible);
     }
+
+    [Fact]
+    public void EscapeIsCancelAndTheBaseMapEndsTheDialog()
+    {
+        Message esc = Message.Create(form.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+        Assert.True(form.PreProcessMessage(ref esc));
+        Assert.False(form.Visible);
+    }
 }
