@@ -369,12 +369,12 @@ internal partial class Module1
 			{
 				num3 = uint.MaxValue;
 			}
-			ptr = (char**)hsu(num3);
+			ptr = (char**)@new(num3);
 		}
 		num = 0;
 		while (num < nCount)
 		{
-			*(int*)((nint)ptr + (nint)num * 4) = hpc(hsq(psaSubstList, num));
+			*(int*)((nint)ptr + (nint)num * 4) = AllocSysString(GetAt(psaSubstList, num));
 			num++;
 		}
 		int num4 = EZGEM_SetSubstBatchMove(*(int*)h, nCount, ptr, sBatchLocID, nStartPosInBatch, nTransState);
@@ -457,12 +457,12 @@ internal partial class Module1
 
 	internal unsafe static void DoDataExchange(CEZGemPlusDLL_SampleDlg* h, CDataExchange* pDX)
 	{
-		hsh((CWnd*)h, pDX);
+		DoDataExchange((CWnd*)h, pDX);
 		DDX_Control(pDX, 1009, (CWnd*)((nint)h + 304));
 		DDX_Control(pDX, 1010, (CWnd*)((nint)h + 420));
 		DDX_Control(pDX, 1011, (CWnd*)((nint)h + 536));
-		DDX_Text(pDX, 1020, (ATL.dv*)((nint)h + 656));
-		DDX_Text(pDX, 1022, (ATL.dv*)((nint)h + 660));
+		DDX_Text(pDX, 1020, (ATL.CStringT*)((nint)h + 656));
+		DDX_Text(pDX, 1022, (ATL.CStringT*)((nint)h + 660));
 		DDX_Control(pDX, 1030, (CWnd*)((nint)h + 664));
 		DDX_Control(pDX, 1037, (CWnd*)((nint)h + 780));
 		DDX_Control(pDX, 1034, (CWnd*)((nint)h + 896));
@@ -470,13 +470,13 @@ internal partial class Module1
 		DDX_Control(pDX, 1036, (CWnd*)((nint)h + 1128));
 		DDX_Control(pDX, 1031, (CWnd*)((nint)h + 1244));
 		DDX_Control(pDX, 1032, (CWnd*)((nint)h + 1360));
-		DDX_Text(pDX, 1025, (ATL.dv*)((nint)h + 1476));
-		DDX_Text(pDX, 1043, (ATL.dv*)((nint)h + 1480));
+		DDX_Text(pDX, 1025, (ATL.CStringT*)((nint)h + 1476));
+		DDX_Text(pDX, 1043, (ATL.CStringT*)((nint)h + 1480));
 		DDX_Control(pDX, 1050, (CWnd*)((nint)h + 1484));
-		DDX_Text(pDX, 1053, (ATL.dv*)((nint)h + 1604));
+		DDX_Text(pDX, 1053, (ATL.CStringT*)((nint)h + 1604));
 		DDX_Control(pDX, 1057, (CWnd*)((nint)h + 1612));
-		DDX_Text(pDX, 1056, (ATL.dv*)((nint)h + 1728));
-		DDX_Text(pDX, 1058, (ATL.dv*)((nint)h + 1732));
+		DDX_Text(pDX, 1056, (ATL.CStringT*)((nint)h + 1728));
+		DDX_Text(pDX, 1058, (ATL.CStringT*)((nint)h + 1732));
 		DDX_Control(pDX, 1061, (CWnd*)((nint)h + 1736));
 		DDX_Control(pDX, 1064, (CWnd*)((nint)h + 1856));
 		DDX_Control(pDX, 1077, (CWnd*)((nint)h + 1972));
@@ -490,15 +490,15 @@ internal partial class Module1
 		DDX_Control(pDX, 1106, (CWnd*)((nint)h + 2900));
 		DDX_Control(pDX, 1107, (CWnd*)((nint)h + 3016));
 		DDX_Control(pDX, 1088, (CWnd*)((nint)h + 3132));
-		DDX_Text(pDX, 1109, (ATL.dv*)((nint)h + 3248));
-		DDX_Text(pDX, 1051, (ATL.dv*)((nint)h + 3252));
+		DDX_Text(pDX, 1109, (ATL.CStringT*)((nint)h + 3248));
+		DDX_Text(pDX, 1051, (ATL.CStringT*)((nint)h + 3252));
 		DDX_Control(pDX, 1113, (CWnd*)((nint)h + 3256));
 		DDX_Control(pDX, 1115, (CWnd*)((nint)h + 3372));
 		DDX_Control(pDX, 1112, (CWnd*)((nint)h + 3488));
 		DDX_Control(pDX, 1124, (CWnd*)((nint)h + 3604));
 		DDX_Control(pDX, 1123, (CWnd*)((nint)h + 3720));
 		DDX_Control(pDX, 1125, (CWnd*)((nint)h + 3836));
-		DDX_Text(pDX, 1130, (ATL.dv*)((nint)h + 3952));
+		DDX_Text(pDX, 1130, (ATL.CStringT*)((nint)h + 3952));
 		DDX_Control(pDX, 1131, (CWnd*)((nint)h + 3956));
 		DDX_Control(pDX, 1134, (CWnd*)((nint)h + 4072));
 	}
@@ -513,7 +513,7 @@ internal partial class Module1
 	{
 		if ((nID & 65520u) != 16u)
 		{
-			hsb((CWnd*)h, nID, lParam);
+			OnSysCommand((CWnd*)h, nID, lParam);
 		}
 	}
 
@@ -591,30 +591,30 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedTransferState3(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
 		SetTransferState((EZGemPlus*)((nint)h + 184), num, 3);
-		hqu((CComboBox*)((nint)h + 780), 5);
-		hqt(hrn((CWnd*)h, 1037));
+		SetCurSel((CComboBox*)((nint)h + 780), 5);
+		SetFocus(GetDlgItem((CWnd*)h, 1037));
 	}
 
 	internal unsafe static void OnClickedCarrierArrived(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -623,13 +623,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedTransferState4(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -638,13 +638,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedCarrierRemoved(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -653,29 +653,29 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedAccessMode(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
-		int num2 = hrf((CButton*)hrn((CWnd*)h, 1034));
+		int num2 = GetCheck((CButton*)GetDlgItem((CWnd*)h, 1034));
 		SetLoadPortAccessMode((EZGemPlus*)((nint)h + 184), num, num2);
 	}
 
 	internal unsafe static void OnClickedDock(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -684,13 +684,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedDoorState1(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -699,13 +699,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedDoorState0(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -714,13 +714,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedUndock(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -729,13 +729,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedClamp(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -744,13 +744,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedUnclamp(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -759,13 +759,13 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedTransferState5(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
@@ -774,62 +774,62 @@ internal partial class Module1
 
 	internal unsafe static void OnClickedCarrierIDVerified(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
-		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 2);
+		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 2);
 	}
 
 	internal unsafe static void OnClickedCarrierIDVerifyFailed(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
-		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 3);
+		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 3);
 	}
 
 	internal unsafe static void OnClickedSlotMapVerified(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
-		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 2);
+		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 2);
 	}
 
 	internal unsafe static void OnClickedSlotMapVerifyFailed(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
+		UpdateData((CWnd*)h, 1);
 		int num = 0;
-		if (hrf((CButton*)((nint)h + 1244)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
 			num = 1;
 		}
-		if (hrf((CButton*)((nint)h + 1360)) != 0)
+		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
 			num = 2;
 		}
-		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, hsw((ATL.kg*)((nint)h + 1476)), 3);
+		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 3);
 	}
 
 	internal unsafe static void OnClickedForwardFirst(CEZGemPlusDLL_SampleDlg* h)
@@ -932,7 +932,7 @@ internal partial class Module1
 	internal unsafe static int OnInitDialog(CEZGemPlusDLL_SampleDlg* h)
 	{
 		EZGemPlus* gem = (EZGemPlus*)((nint)h + 184);
-		hrg((CWnd*)h, 0);
+		UpdateData((CWnd*)h, 0);
 		GemSetCallback(gem, h);
 		GemSetModelName(gem, Lit("EZGemPlusDLL_Sample"));
 		GemSetSoftRev(gem, Lit("1.0"));
@@ -955,7 +955,7 @@ internal partial class Module1
 	{
 		if (dlgMessageMap == null)
 		{
-			AFX_MSGMAP_ENTRY* e = (AFX_MSGMAP_ENTRY*)hsu((uint)sizeof(AFX_MSGMAP_ENTRY) * 27U);
+			AFX_MSGMAP_ENTRY* e = (AFX_MSGMAP_ENTRY*)@new((uint)sizeof(AFX_MSGMAP_ENTRY) * 27U);
 			e[0] = new AFX_MSGMAP_ENTRY { nMessage = WM_SYSCOMMAND, nSig = AfxSig_vwl, pfn = (void*)(delegate*<CEZGemPlusDLL_SampleDlg*, uint, int, void>)&OnSysCommand };
 			e[1] = new AFX_MSGMAP_ENTRY { nMessage = WM_QUERYDRAGICON, nSig = AfxSig_hv, pfn = (void*)(delegate*<CEZGemPlusDLL_SampleDlg*, HICON__*>)&OnQueryDragIcon };
 			e[2] = ON_BN_CLICKED(1200, &OnClickedGemCommand);
@@ -983,7 +983,7 @@ internal partial class Module1
 			e[24] = ON_BN_CLICKED(1222, &OnClickedForwardSecond);
 			e[25] = ON_BN_CLICKED(1223, &OnClickedDeleteAllSubstrate);
 			e[26] = default;
-			dlgMessageMap = (AFX_MSGMAP*)hsu((uint)sizeof(AFX_MSGMAP));
+			dlgMessageMap = (AFX_MSGMAP*)@new((uint)sizeof(AFX_MSGMAP));
 			dlgMessageMap->pfnGetBaseMap = (void*)(delegate*<AFX_MSGMAP*>)&CDialogExMessageMap;
 			dlgMessageMap->lpEntries = e;
 		}
@@ -1017,15 +1017,15 @@ internal partial class Module1
 	// CEZGemPlusDLL_SampleDlg: the substrate of edit 1043 forwarded to PM1, created if the driver lacks it
 	internal unsafe static void hbo(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
-		CreateSubstrate((EZGemPlus*)((nint)h + 184), hsw((ATL.kg*)((nint)h + 1480)));
-		SetSubstrateMove((EZGemPlus*)((nint)h + 184), hsw((ATL.kg*)((nint)h + 1480)), Lit("PM1"), 1);
+		UpdateData((CWnd*)h, 1);
+		CreateSubstrate((EZGemPlus*)((nint)h + 184), GetString((ATL.CSimpleStringT*)((nint)h + 1480)));
+		SetSubstrateMove((EZGemPlus*)((nint)h + 184), GetString((ATL.CSimpleStringT*)((nint)h + 1480)), Lit("PM1"), 1);
 	}
 
 	// CEZGemPlusDLL_SampleDlg: the substrate of edit 1043 forwarded to PM2
 	internal unsafe static void hbp(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hrg((CWnd*)h, 1);
-		SetSubstrateMove((EZGemPlus*)((nint)h + 184), hsw((ATL.kg*)((nint)h + 1480)), Lit("PM2"), 2);
+		UpdateData((CWnd*)h, 1);
+		SetSubstrateMove((EZGemPlus*)((nint)h + 184), GetString((ATL.CSimpleStringT*)((nint)h + 1480)), Lit("PM2"), 2);
 	}
 }

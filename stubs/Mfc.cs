@@ -26,9 +26,9 @@ internal unsafe struct AFX_MSGMAP_ENTRY { public uint nMessage, nCode, nID, nLas
 namespace ATL
 {
     // CStringT (CString): a handle to a string the stand-in keeps
-    internal struct dv { public int handle; }
+    internal struct CStringT { public int handle; }
     // CSimpleStringT, the same CString seen as its base
-    internal struct kg { public int handle; }
+    internal struct CSimpleStringT { public int handle; }
 }
 
 internal partial class Module1
@@ -119,9 +119,9 @@ internal partial class Module1
     {
         if (baseDlgMessageMap == null)
         {
-            baseDlgMessageMap = (AFX_MSGMAP*)hsu((uint)sizeof(AFX_MSGMAP));
+            baseDlgMessageMap = (AFX_MSGMAP*)@new((uint)sizeof(AFX_MSGMAP));
             baseDlgMessageMap->pfnGetBaseMap = null;
-            baseDlgMessageMap->lpEntries = (AFX_MSGMAP_ENTRY*)hsu((uint)sizeof(AFX_MSGMAP_ENTRY) * 2U);
+            baseDlgMessageMap->lpEntries = (AFX_MSGMAP_ENTRY*)@new((uint)sizeof(AFX_MSGMAP_ENTRY) * 2U);
             baseDlgMessageMap->lpEntries[0] = ON_BN_CLICKED(IDCANCEL, &OnCancel);
             baseDlgMessageMap->lpEntries[1] = default;
         }
@@ -188,7 +188,7 @@ internal partial class Module1
     }
 
     // CWnd::UpdateData
-    internal unsafe static int hrg(CWnd* h, int bSaveAndValidate)
+    internal unsafe static int UpdateData(CWnd* h, int bSaveAndValidate)
     {
         CDataExchange dx;
         dx.m_bSaveAndValidate = bSaveAndValidate;
@@ -198,7 +198,7 @@ internal partial class Module1
     }
 
     // CWnd::DoDataExchange (MFC's own exchanges nothing)
-    internal unsafe static void hsh(CWnd* h, CDataExchange* pDX)
+    internal unsafe static void DoDataExchange(CWnd* h, CDataExchange* pDX)
     {
     }
 
@@ -209,7 +209,7 @@ internal partial class Module1
     }
 
     // DDX_Text: the control's text to the CString when saving, else the CString to the control
-    internal unsafe static void DDX_Text(CDataExchange* pDX, int nIDC, ATL.dv* value)
+    internal unsafe static void DDX_Text(CDataExchange* pDX, int nIDC, ATL.CStringT* value)
     {
         Control c = dlgForm.Controls[nIDC.ToString()];
         if (pDX->m_bSaveAndValidate == 0)
@@ -227,14 +227,14 @@ internal partial class Module1
     }
 
     // CButton::GetCheck
-    internal unsafe static int hrf(CButton* h)
+    internal unsafe static int GetCheck(CButton* h)
     {
         Control c = DlgControl(h);
         return (c as CheckBox)?.Checked == true || (c as RadioButton)?.Checked == true ? 1 : 0;
     }
 
     // CComboBox::SetCurSel: CB_ERR, selection cleared, when out of range
-    internal unsafe static int hqu(CComboBox* h, int nSelect)
+    internal unsafe static int SetCurSel(CComboBox* h, int nSelect)
     {
         ComboBox c = (ComboBox)DlgControl(h);
         c.SelectedIndex = nSelect >= 0 && nSelect < c.Items.Count ? nSelect : -1;
@@ -242,15 +242,15 @@ internal partial class Module1
     }
 
     // CWnd::SetFocus: the window that had the focus
-    internal unsafe static CWnd* hqt(CWnd* h)
+    internal unsafe static CWnd* SetFocus(CWnd* h)
     {
         Control previous = dlgForm.ActiveControl;
         DlgControl(h).Focus();
-        return previous == null ? null : hrn(null, int.Parse(previous.Name));
+        return previous == null ? null : GetDlgItem(null, int.Parse(previous.Name));
     }
 
     // CWnd::GetDlgItem: a temporary CWnd attached to control nID
-    internal unsafe static CWnd* hrn(CWnd* h, int nID)
+    internal unsafe static CWnd* GetDlgItem(CWnd* h, int nID)
     {
         if (dlgForm.Controls[nID.ToString()] == null)
         {
@@ -266,7 +266,7 @@ internal partial class Module1
     }
 
     // CSimpleStringT::operator PCXSTR: the CString as a C string
-    internal unsafe static sbyte* hsw(ATL.kg* h)
+    internal unsafe static sbyte* GetString(ATL.CSimpleStringT* h)
     {
         if (heldAnsi.TryGetValue(h->handle, out IntPtr old))
         {
@@ -278,7 +278,7 @@ internal partial class Module1
     }
 
     // CWnd::OnSysCommand: the default handling
-    internal unsafe static void hsb(CWnd* h, uint nID, int lParam)
+    internal unsafe static void OnSysCommand(CWnd* h, uint nID, int lParam)
     {
         switch (nID & 0xFFF0)
         {
@@ -303,9 +303,9 @@ internal partial class Module1
     }
 
     // CStringArray::GetAt
-    internal unsafe static ATL.kg* hsq(CStringArray* h, int nIndex)
+    internal unsafe static ATL.CSimpleStringT* GetAt(CStringArray* h, int nIndex)
     {
-        return (ATL.kg*)(h->m_pData + nIndex);
+        return (ATL.CSimpleStringT*)(h->m_pData + nIndex);
     }
 
     // CStringArray::Add
@@ -318,7 +318,7 @@ internal partial class Module1
     }
 
     // CSimpleStringT::AllocSysString: a BSTR copy of the CString
-    internal unsafe static int hpc(ATL.kg* h)
+    internal unsafe static int AllocSysString(ATL.CSimpleStringT* h)
     {
         return HoldString(HeldString(h->handle));
     }
@@ -330,13 +330,13 @@ internal partial class Module1
     }
 
     // operator new
-    internal unsafe static void* hsu(uint size)
+    internal unsafe static void* @new(uint size)
     {
         return (void*)Marshal.AllocHGlobal((int)size);
     }
 
     // CWinApp::~CWinApp: the stand-in's CWinApp holds nothing to free
-    internal unsafe static void hoq(CWinApp* h)
+    internal unsafe static void DestroyWinApp(CWinApp* h)
     {
     }
 }

@@ -116,7 +116,7 @@ internal partial class Module1
     // CEZGemPlusDLL_SampleApp::InitInstance: the dialog, run modal; FALSE ends the application
     internal static unsafe int InitInstance(global::CEZGemPlusDLL_SampleApp* self)
     {
-        global::CEZGemPlusDLL_SampleDlg* dlg = global::Module1.ConstructDialog((global::CEZGemPlusDLL_SampleDlg*)hsu(4188U));
+        global::CEZGemPlusDLL_SampleDlg* dlg = global::Module1.ConstructDialog((global::CEZGemPlusDLL_SampleDlg*)@new(4188U));
         global::Module1.DoModal((global::CWnd*)dlg, 102);
         global::Module1.GemStop((EZGemPlus*)((nint)dlg + 184));
         delete((void*)dlg);
@@ -128,9 +128,9 @@ internal partial class Module1
     {
         if (appMessageMap == null)
         {
-            appMessageMap = (global::AFX_MSGMAP*)hsu((uint)sizeof(global::AFX_MSGMAP));
+            appMessageMap = (global::AFX_MSGMAP*)@new((uint)sizeof(global::AFX_MSGMAP));
             appMessageMap->pfnGetBaseMap = null;
-            appMessageMap->lpEntries = (global::AFX_MSGMAP_ENTRY*)hsu((uint)sizeof(global::AFX_MSGMAP_ENTRY));
+            appMessageMap->lpEntries = (global::AFX_MSGMAP_ENTRY*)@new((uint)sizeof(global::AFX_MSGMAP_ENTRY));
             *appMessageMap->lpEntries = default;
         }
         return appMessageMap;
@@ -140,7 +140,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyApp(global::CEZGemPlusDLL_SampleApp* self)
     {
-        global::Module1.hoq((global::CWinApp*)self);
+        global::Module1.DestroyWinApp((global::CWinApp*)self);
     }
 
     internal static unsafe void DestroyMap(global::std.du* self)

@@ -18,7 +18,7 @@ public unsafe class DialogTests : IDisposable
     public DialogTests()
     {
         Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-        dlg = ConstructDialog((CEZGemPlusDLL_SampleDlg*)hsu(4188U));
+        dlg = ConstructDialog((CEZGemPlusDLL_SampleDlg*)@new(4188U));
         gem = (EZGemPlus*)((nint)dlg + 184);
         form = CreateDlgForm((CWnd*)dlg, 102);
         form.Show();
@@ -150,7 +150,7 @@ public unsafe class DialogTests : IDisposable
         Type(1025, "CAR01");
         Steps("Carrier", "CAR01", (1217, "IDStatus", "2"), (1218, "IDStatus", "3"), (1219, "SlotMapStatus", "2"), (1220, "SlotMapStatus", "3"));
         Type(1025, "X");
-        hrg((CWnd*)dlg, 0);
+        UpdateData((CWnd*)dlg, 0);
         Assert.Equal("CAR01", form.Controls["1025"].Text);
         Type(1025, "");
         int lines = LogList.Length;
