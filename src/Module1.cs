@@ -449,10 +449,10 @@ internal partial class Module1
 		return s;
 	}
 
-	internal unsafe static void DestroyMemberList(std.dt* h)
+	internal unsafe static void DestroyMemberList(std.ostringstream* h)
 	{
-		hdk((std.dt*)((nint)h + 96));
-		hpg((std.eh*)((nint)h + 96));
+		DestroyOstringstream((std.ostringstream*)((nint)h + 96));
+		DestroyIos((std.ios*)((nint)h + 96));
 	}
 
 	internal unsafe static void DoDataExchange(CEZGemPlusDLL_SampleDlg* h, CDataExchange* pDX)
@@ -535,32 +535,32 @@ internal partial class Module1
 		gzs(h, lMsgId);
 	}
 
-	internal unsafe static std.fh* CopyListIterator(std.fh* h, std.fh* s)
+	internal unsafe static std._Tree_iterator* AssignTreeIterator(std._Tree_iterator* h, std._Tree_iterator* s)
 	{
-		CopyListConstIterator((std.fi*)h, (std.fi*)s);
-		std.fh* t = h;
+		AssignTreeConstIterator((std._Tree_const_iterator*)h, (std._Tree_const_iterator*)s);
+		std._Tree_iterator* t = h;
 		return t;
 	}
 
-	internal unsafe static std.fi* CopyListConstIterator(std.fi* h, std.fi* s)
+	internal unsafe static std._Tree_const_iterator* AssignTreeConstIterator(std._Tree_const_iterator* h, std._Tree_const_iterator* s)
 	{
-		CopyListUncheckedIterator((std.fj*)h, (std.fj*)s);
-		std.fi* t = h;
+		AssignTreeUncheckedIterator((std._Tree_unchecked_const_iterator*)h, (std._Tree_unchecked_const_iterator*)s);
+		std._Tree_const_iterator* t = h;
 		return t;
 	}
 
-	internal unsafe static std.fj* CopyListUncheckedIterator(std.fj* h, std.fj* s)
+	internal unsafe static std._Tree_unchecked_const_iterator* AssignTreeUncheckedIterator(std._Tree_unchecked_const_iterator* h, std._Tree_unchecked_const_iterator* s)
 	{
-		CopyListIteratorBase((std.fk*)h, (std.fk*)s);
+		AssignTreeIteratorBase((std._Tree_iterator_base*)h, (std._Tree_iterator_base*)s);
 		*(int*)((nint)h + 8) = *(int*)((nint)s + 8);
-		std.fj* t = h;
+		std._Tree_unchecked_const_iterator* t = h;
 		return t;
 	}
 
-	internal unsafe static std.fk* CopyListIteratorBase(std.fk* h, std.fk* s)
+	internal unsafe static std._Tree_iterator_base* AssignTreeIteratorBase(std._Tree_iterator_base* h, std._Tree_iterator_base* s)
 	{
-		gnq((std._Iterator_base12*)h, (std._Iterator_base12*)s);
-		std.fk* t = h;
+		AssignIteratorBase((std._Iterator_base12*)h, (std._Iterator_base12*)s);
+		std._Tree_iterator_base* t = h;
 		return t;
 	}
 
@@ -847,60 +847,60 @@ internal partial class Module1
 		DeleteAllSubstrate((EZGemPlus*)((nint)h + 184));
 	}
 
-	internal unsafe static std.dh* AssignString(std.dh* h, sbyte* _Ptr)
+	internal unsafe static std.@string* AssignString(std.@string* h, sbyte* _Ptr)
 	{
-		std.dh* s = hdz(h, _Ptr);
+		std.@string* s = NarrowStringAssign(h, _Ptr);
 		return s;
 	}
 
-	internal unsafe static sbyte* GetCString(std.dh* h)
+	internal unsafe static sbyte* GetCString(std.@string* h)
 	{
 		sbyte* s = NarrowStringData(h);
 		return s;
 	}
 
-	internal unsafe static uint GetCapacity(std.dh* h)
+	internal unsafe static uint GetCapacity(std.@string* h)
 	{
 		uint s = (uint)(*(int*)((nint)h + 20));
 		return s;
 	}
 
-	internal unsafe static int Underflow(std.er* h)
+	internal unsafe static int Underflow(std.stringbuf* h)
 	{
 		int s;
-		if (hpm((std.dz*)h) == null)
+		if (gptr((std.streambuf*)h) == null)
 		{
 			s = Eof();
 		}
-		else if ((nuint)(nint)hpm((std.dz*)h) < (nuint)(nint)hpp((std.dz*)h))
+		else if ((nuint)(nint)gptr((std.streambuf*)h) < (nuint)(nint)egptr((std.streambuf*)h))
 		{
-			s = NarrowCharToInt(hpm((std.dz*)h));
+			s = NarrowCharToInt(gptr((std.streambuf*)h));
 		}
-		else if ((*(int*)((nint)h + 64) & 4) != 0 || hpo((std.dz*)h) == null || ((nuint)(nint)hpo((std.dz*)h) <= (nuint)(nint)hpm((std.dz*)h) && (uint)(*(int*)((nint)h + 60)) <= (nuint)(nint)hpm((std.dz*)h)))
+		else if ((*(int*)((nint)h + 64) & 4) != 0 || pptr((std.streambuf*)h) == null || ((nuint)(nint)pptr((std.streambuf*)h) <= (nuint)(nint)gptr((std.streambuf*)h) && (uint)(*(int*)((nint)h + 60)) <= (nuint)(nint)gptr((std.streambuf*)h)))
 		{
 			s = Eof();
 		}
 		else
 		{
-			if ((uint)(*(int*)((nint)h + 60)) < (nuint)(nint)hpo((std.dz*)h))
+			if ((uint)(*(int*)((nint)h + 60)) < (nuint)(nint)pptr((std.streambuf*)h))
 			{
-				*(int*)((nint)h + 60) = (int)(nint)hpo((std.dz*)h);
+				*(int*)((nint)h + 60) = (int)(nint)pptr((std.streambuf*)h);
 			}
-			hpr((std.dz*)h, hpl((std.dz*)h), hpm((std.dz*)h), *(int*)((nint)h + 60));
-			s = NarrowCharToInt(hpm((std.dz*)h));
+			setg((std.streambuf*)h, eback((std.streambuf*)h), gptr((std.streambuf*)h), *(int*)((nint)h + 60));
+			s = NarrowCharToInt(gptr((std.streambuf*)h));
 		}
 		return s;
 	}
 
-	internal unsafe static std.fh* PreIncrement(std.fh* h)
+	internal unsafe static std._Tree_iterator* PreIncrement(std._Tree_iterator* h)
 	{
-		IncrementTreeIterator((std.fj*)h);
+		IncrementTreeIterator((std._Tree_unchecked_const_iterator*)h);
 		return h;
 	}
 
-	internal unsafe static std.fp* GetIteratorProxy(std.fh* h)
+	internal unsafe static std.pair* GetIteratorProxy(std._Tree_iterator* h)
 	{
-		std.fp* s = hel(h);
+		std.pair* s = TreeIteratorValue(h);
 		return s;
 	}
 

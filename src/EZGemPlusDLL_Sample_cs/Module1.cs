@@ -54,7 +54,7 @@ internal partial class Module1
     {
         *((int*)self) = 0;
         *(int*)((nint)self + 4) = 0;
-        global::Module1.gnq(self, _Right);
+        global::Module1.AssignIteratorBase(self, _Right);
         return self;
     }
 
@@ -70,21 +70,21 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.df* CopyAllocator(global::std.df* self, global::std.df* other)
+    internal static unsafe global::std.allocator* CopyAllocator(global::std.allocator* self, global::std.allocator* other)
     {
         return self;
     }
 
     internal static unsafe void DestroyRuntimeError(global::std.runtime_error* self)
     {
-        global::Module1.hoz((global::std.exception*)self);
+        global::Module1.DestroyException((global::std.exception*)self);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe global::std.locale* CopyLocale(global::std.locale* self, global::std.locale* _Right)
     {
         *(int*)self = *(int*)_Right;
-        global::Module1.hoa(*(int*)self);
+        global::Module1.IncrefFacet(*(int*)self);
         return self;
     }
 
@@ -143,35 +143,35 @@ internal partial class Module1
         global::Module1.DestroyWinApp((global::CWinApp*)self);
     }
 
-    internal static unsafe void DestroyMap(global::std.du* self)
+    internal static unsafe void DestroyMap(global::std.map* self)
     {
-        global::Module1.gox((global::std.et*)self);
+        global::Module1.DestroyTree((global::std._Tree*)self);
     }
 
-    internal static unsafe uint WideStringLength(global::std.ds* self)
+    internal static unsafe uint WideStringLength(global::std.wstring* self)
     {
         uint result = *(uint*)((nint)self + 20);
         return result;
     }
 
-    internal static unsafe void DestroyStringIterator(global::std.ey* self)
+    internal static unsafe void DestroyStringIterator(global::std._String_const_iterator* self)
     {
-        global::Module1.DestroyStringIteratorBase((global::std.fc*)self);
+        global::Module1.DestroyStringIteratorBase((global::std._String_iterator_base*)self);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.fc* CopyStringIteratorBase(global::std.fc* self, global::std.fc* other)
+    internal static unsafe global::std._String_iterator_base* CopyStringIteratorBase(global::std._String_iterator_base* self, global::std._String_iterator_base* other)
     {
         global::Module1.ConstructIteratorBase((global::std._Iterator_base12*)self, (global::std._Iterator_base12*)other);
         return self;
     }
 
-    internal static unsafe void DestroyStringIteratorBase(global::std.fc* self)
+    internal static unsafe void DestroyStringIteratorBase(global::std._String_iterator_base* self)
     {
-        global::Module1.gnr((global::std._Iterator_base12*)self);
+        global::Module1.OrphanIterator((global::std._Iterator_base12*)self);
     }
 
-    internal static unsafe void NarrowStringTidy(global::std.dh* self, [System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
+    internal static unsafe void NarrowStringTidy(global::std.@string* self, [System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (_Built == false)
         {
@@ -183,28 +183,28 @@ internal partial class Module1
             {
                 global::Module1.NarrowCopy((sbyte*)((nint)self + 4), buffer, _Newsize);
             }
-            global::Module1.DeallocateNarrow((global::std.eu*)((nint)self + 28), buffer, *(uint*)((nint)self + 24) + 1U);
+            global::Module1.DeallocateNarrow((global::std.allocator_char*)((nint)self + 28), buffer, *(uint*)((nint)self + 24) + 1U);
         }
         *(uint*)((nint)self + 24) = 15U;
-        global::Module1.gpv(self, _Newsize);
+        global::Module1.SetNarrowStringLength(self, _Newsize);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.eu* CopyAllocator(global::std.eu* self, global::std.eu* other)
+    internal static unsafe global::std.allocator_char* CopyAllocator(global::std.allocator_char* self, global::std.allocator_char* other)
     {
         return self;
     }
 
-    internal static unsafe void DeallocateNarrow(global::std.eu* self, sbyte* _Ptr, uint count)
+    internal static unsafe void DeallocateNarrow(global::std.allocator_char* self, sbyte* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe global::std.ds* AssignWideSubstring(global::std.ds* self, global::std.ds* _Right, uint _Roff, uint _Count)
+    internal static unsafe global::std.wstring* AssignWideSubstring(global::std.wstring* self, global::std.wstring* _Right, uint _Roff, uint _Count)
     {
         if (global::Module1.WideStringLength(_Right) < _Roff)
         {
-            global::Module1.gqa(self);
+            global::Module1.ThrowOutOfRange(self);
         }
         uint count = global::Module1.WideStringLength(_Right) - _Roff;
         if (_Count < count)
@@ -213,19 +213,19 @@ internal partial class Module1
         }
         if (self == _Right)
         {
-            global::Module1.EraseWide(self, _Roff + count, bsh);
+            global::Module1.EraseWide(self, _Roff + count, npos);
             global::Module1.EraseWide(self, 0U, _Roff);
         }
         else if (global::Module1.GrowWideString(self, count, false))
         {
             global::Module1.WideCopy(global::Module1.WideStringBuffer(self), (char*)((nint)global::Module1.WideStringData(_Right) + _Roff * 2), count);
-            global::Module1.gpy(self, count);
+            global::Module1.SetWideStringLength(self, count);
         }
-        global::std.ds* result = self;
+        global::std.wstring* result = self;
         return result;
     }
 
-    internal static unsafe void WideStringTidy(global::std.ds* self, [System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
+    internal static unsafe void WideStringTidy(global::std.wstring* self, [System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool _Built, uint _Newsize)
     {
         if (_Built == false)
         {
@@ -237,96 +237,96 @@ internal partial class Module1
             {
                 global::Module1.WideCopy((char*)((nint)self + 4), buffer, _Newsize);
             }
-            global::Module1.DeallocateWide((global::std.ez*)((nint)self + 28), buffer, *(uint*)((nint)self + 24) + 1U);
+            global::Module1.DeallocateWide((global::std.allocator_wchar_t*)((nint)self + 28), buffer, *(uint*)((nint)self + 24) + 1U);
         }
         *(uint*)((nint)self + 24) = 7U;
-        global::Module1.gpy(self, _Newsize);
+        global::Module1.SetWideStringLength(self, _Newsize);
     }
 
-    internal static unsafe char* WideStringData(global::std.ds* self)
+    internal static unsafe char* WideStringData(global::std.wstring* self)
     {
         char* result = 8U <= *(uint*)((nint)self + 24) ? *(char**)((nint)self + 4) : (char*)((nint)self + 4);
         return result;
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.ez* CopyAllocator(global::std.ez* self, global::std.ez* other)
+    internal static unsafe global::std.allocator_wchar_t* CopyAllocator(global::std.allocator_wchar_t* self, global::std.allocator_wchar_t* other)
     {
         return self;
     }
 
-    internal static unsafe void DestroyTreeIterator(global::std.fh* self)
+    internal static unsafe void DestroyTreeIterator(global::std._Tree_iterator* self)
     {
-        global::Module1.DestroyTreeConstIterator((global::std.fi*)self);
+        global::Module1.DestroyTreeConstIterator((global::std._Tree_const_iterator*)self);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.fi* CopyTreeConstIterator(global::std.fi* self, global::std.fi* other)
+    internal static unsafe global::std._Tree_const_iterator* CopyTreeConstIterator(global::std._Tree_const_iterator* self, global::std._Tree_const_iterator* other)
     {
-        global::Module1.CopyListUncheckedIterator((global::std.fj*)self, (global::std.fj*)other);
+        global::Module1.AssignTreeUncheckedIterator((global::std._Tree_unchecked_const_iterator*)self, (global::std._Tree_unchecked_const_iterator*)other);
         return self;
     }
 
-    internal static unsafe void DestroyTreeConstIterator(global::std.fi* self)
+    internal static unsafe void DestroyTreeConstIterator(global::std._Tree_const_iterator* self)
     {
-        global::Module1.DestroyTreeUncheckedIterator((global::std.fj*)self);
+        global::Module1.DestroyTreeUncheckedIterator((global::std._Tree_unchecked_const_iterator*)self);
     }
 
-    internal static unsafe void DestroyTreeUncheckedIterator(global::std.fj* self)
+    internal static unsafe void DestroyTreeUncheckedIterator(global::std._Tree_unchecked_const_iterator* self)
     {
-        global::Module1.DestroyTreeIteratorBase((global::std.fk*)self);
+        global::Module1.DestroyTreeIteratorBase((global::std._Tree_iterator_base*)self);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.fk* CopyTreeIteratorBase(global::std.fk* self, global::std.fk* other)
+    internal static unsafe global::std._Tree_iterator_base* CopyTreeIteratorBase(global::std._Tree_iterator_base* self, global::std._Tree_iterator_base* other)
     {
         global::Module1.ConstructIteratorBase((global::std._Iterator_base12*)self, (global::std._Iterator_base12*)other);
         return self;
     }
 
-    internal static unsafe void DestroyTreeIteratorBase(global::std.fk* self)
+    internal static unsafe void DestroyTreeIteratorBase(global::std._Tree_iterator_base* self)
     {
-        global::Module1.gnr((global::std._Iterator_base12*)self);
+        global::Module1.OrphanIterator((global::std._Iterator_base12*)self);
     }
 
-    internal static unsafe sbyte* NarrowStringData(global::std.dh* self)
+    internal static unsafe sbyte* NarrowStringData(global::std.@string* self)
     {
         sbyte* result = 16U <= *(uint*)((nint)self + 24) ? *(sbyte**)((nint)self + 4) : (sbyte*)((nint)self + 4);
         return result;
     }
 
-    internal static unsafe global::std.ds* EraseWide(global::std.ds* self, uint _Off, uint _Count)
+    internal static unsafe global::std.wstring* EraseWide(global::std.wstring* self, uint _Off, uint _Count)
     {
         if (*(uint*)((nint)self + 20) < _Off)
         {
-            global::Module1.gqa(self);
+            global::Module1.ThrowOutOfRange(self);
         }
         if (*(uint*)((nint)self + 20) - _Off < _Count)
         {
             _Count = *(uint*)((nint)self + 20) - _Off;
         }
-        global::std.ds* result;
+        global::std.wstring* result;
         if (0 < _Count)
         {
             global::Module1.WideMove((char*)((nint)global::Module1.WideStringBuffer(self) + _Off * 2), (char*)((nint)global::Module1.WideStringBuffer(self) + _Off * 2 + _Count * 2), *(uint*)((nint)self + 20) - _Off - _Count);
             uint newSize = *(uint*)((nint)self + 20) - _Count;
-            global::Module1.gpy(self, newSize);
+            global::Module1.SetWideStringLength(self, newSize);
         }
         result = self;
         return result;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool GrowWideString(global::std.ds* self, uint _Newsize, [System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
+    internal static unsafe bool GrowWideString(global::std.wstring* self, uint _Newsize, [System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool _Trim)
     {
         if (global::Module1.WideStringMaxSize(self) < _Newsize)
         {
-            global::Module1.gqn(self);
+            global::Module1.ThrowLengthError(self);
         }
         uint keep;
         if (*(uint*)((nint)self + 24) < _Newsize)
         {
-            global::Module1.gqm(self, _Newsize, *(uint*)((nint)self + 20));
+            global::Module1.ReallocateWideString(self, _Newsize, *(uint*)((nint)self + 20));
         }
         else if (_Trim && _Newsize < 8U)
         {
@@ -342,114 +342,114 @@ internal partial class Module1
         }
         else if (_Newsize == 0U)
         {
-            global::Module1.gpy(self, 0U);
+            global::Module1.SetWideStringLength(self, 0U);
         }
         bool result = 0U < _Newsize ? true : false;
         return result;
     }
 
-    internal static unsafe char* WideStringBuffer(global::std.ds* self)
+    internal static unsafe char* WideStringBuffer(global::std.wstring* self)
     {
         char* result = 8U <= *(uint*)((nint)self + 24) ? *(char**)((nint)self + 4) : (char*)((nint)self + 4);
         return result;
     }
 
-    internal static unsafe void DeallocateWide(global::std.ez* self, char* _Ptr, uint count)
+    internal static unsafe void DeallocateWide(global::std.allocator_wchar_t* self, char* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void DeallocateTreeNode(global::std.fm* self, global::std.fl._Node* _Ptr, uint count)
+    internal static unsafe void DeallocateTreeNode(global::std.allocator_node* self, global::std._Tree_nod._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe void DeallocateContainerProxy(global::std.fn* self, global::std._Container_proxy* _Ptr, uint count)
+    internal static unsafe void DeallocateContainerProxy(global::std.allocator_proxy* self, global::std._Container_proxy* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe global::std._Container_proxy* AllocateContainerProxy(global::std.fn* self, uint _Count)
+    internal static unsafe global::std._Container_proxy* AllocateContainerProxy(global::std.allocator_proxy* self, uint _Count)
     {
-        global::std._Container_proxy* result = global::Module1.grr(_Count, 0);
+        global::std._Container_proxy* result = global::Module1.AllocateProxyStorage(_Count, 0);
         return result;
     }
 
-    internal static unsafe void DestroyContainerBase(global::std.fo* self)
+    internal static unsafe void DestroyContainerBase(global::std._Container_base* self)
     {
-        global::Module1.hnx((global::std._Container_base12*)self);
+        global::Module1.OrphanAllIterators((global::std._Container_base12*)self);
     }
 
     [System.Runtime.CompilerServices.SpecialName()]
-    internal static unsafe global::std.ex* CopyStringIterator(global::std.ex* self, global::std.ex* other)
+    internal static unsafe global::std._String_iterator* CopyStringIterator(global::std._String_iterator* self, global::std._String_iterator* other)
     {
-        global::Module1.goy((global::std.ey*)self, (global::std.ey*)other);
+        global::Module1.CopyStringConstIterator((global::std._String_const_iterator*)self, (global::std._String_const_iterator*)other);
         return self;
     }
 
-    internal static unsafe uint WideStringMaxSize(global::std.ds* self)
+    internal static unsafe uint WideStringMaxSize(global::std.wstring* self)
     {
-        uint allocatorMax = global::Module1.WideAllocatorMaxSize((global::std.ez*)((nint)self + 28));
+        uint allocatorMax = global::Module1.WideAllocatorMaxSize((global::std.allocator_wchar_t*)((nint)self + 28));
         return allocatorMax <= 1U ? 1U : allocatorMax - 1U;
     }
 
-    internal static unsafe void ClearTree(global::std.et* self)
+    internal static unsafe void ClearTree(global::std._Tree* self)
     {
-        global::Module1.grb(self, self, 0);
+        global::Module1.OrphanTreeIterators(self, self, 0);
         global::Module1.EraseSubtree(self, *global::Module1.TreeRoot(self));
-        *global::Module1.TreeRoot(self) = *(global::std.fl._Node**)((nint)self + 8);
-        *global::Module1.TreeLeftmost(self) = *(global::std.fl._Node**)((nint)self + 8);
-        *global::Module1.TreeRightmost(self) = *(global::std.fl._Node**)((nint)self + 8);
+        *global::Module1.TreeRoot(self) = *(global::std._Tree_nod._Node**)((nint)self + 8);
+        *global::Module1.TreeLeftmost(self) = *(global::std._Tree_nod._Node**)((nint)self + 8);
+        *global::Module1.TreeRightmost(self) = *(global::std._Tree_nod._Node**)((nint)self + 8);
         *(uint*)((nint)self + 12) = 0U;
     }
 
-    internal static unsafe global::std.fl._Node** TreeLeftmost(global::std.et* self)
+    internal static unsafe global::std._Tree_nod._Node** TreeLeftmost(global::std._Tree* self)
     {
-        global::std.fl._Node** result = global::Module1.NodeLeft(*(global::std.fl._Node**)((nint)self + 8));
+        global::std._Tree_nod._Node** result = global::Module1.NodeLeft(*(global::std._Tree_nod._Node**)((nint)self + 8));
         return result;
     }
 
-    internal static unsafe global::std.fh* ConstructTreeIterator(global::std.fh* self, global::std.fl._Node* _Pnode, global::std.fg* _Plist)
+    internal static unsafe global::std._Tree_iterator* ConstructTreeIterator(global::std._Tree_iterator* self, global::std._Tree_nod._Node* _Pnode, global::std._Tree_val* _Plist)
     {
-        global::Module1.ConstructTreeConstIterator((global::std.fi*)self, _Pnode, _Plist);
+        global::Module1.ConstructTreeConstIterator((global::std._Tree_const_iterator*)self, _Pnode, _Plist);
         return self;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool TreeIteratorNotEqual(global::std.fi* self, global::std.fi* _Right)
+    internal static unsafe bool TreeIteratorNotEqual(global::std._Tree_const_iterator* self, global::std._Tree_const_iterator* _Right)
     {
-        bool result = !global::Module1.gqs(self, _Right) ? true : false;
+        bool result = !global::Module1.TreeIteratorEqual(self, _Right) ? true : false;
         return result;
     }
 
-    internal static unsafe char* AllocateWide(global::std.ez* self, uint _Count)
+    internal static unsafe char* AllocateWide(global::std.allocator_wchar_t* self, uint _Count)
     {
-        char* result = global::Module1.grv(_Count, 0);
+        char* result = global::Module1.AllocateWideStorage(_Count, 0);
         return result;
     }
 
-    internal static unsafe uint WideAllocatorMaxSize(global::std.ez* self)
+    internal static unsafe uint WideAllocatorMaxSize(global::std.allocator_wchar_t* self)
     {
         uint count = 2147483647U;
         return 0U < count ? count : 1U;
     }
 
-    internal static unsafe void EraseSubtree(global::std.et* self, global::std.fl._Node* _Rootnode)
+    internal static unsafe void EraseSubtree(global::std._Tree* self, global::std._Tree_nod._Node* _Rootnode)
     {
-        global::std.fl._Node* node = _Rootnode;
+        global::std._Tree_nod._Node* node = _Rootnode;
         while (*global::Module1.NodeIsNil(node) == 0)
         {
             global::Module1.EraseSubtree(self, *global::Module1.NodeRight(node));
             node = *global::Module1.NodeLeft(node);
-            global::Module1.DestroyNodeValue((global::std.fq*)((nint)self + 17), global::Module1.ForwardValue(global::Module1.NodeValue(_Rootnode)));
-            global::Module1.DeallocateTreeNode((global::std.fm*)((nint)self + 16), _Rootnode, 1U);
+            global::Module1.DestroyNodeValue((global::std.allocator_pair*)((nint)self + 17), global::Module1.ForwardValue(global::Module1.NodeValue(_Rootnode)));
+            global::Module1.DeallocateTreeNode((global::std.allocator_node*)((nint)self + 16), _Rootnode, 1U);
             _Rootnode = node;
         }
     }
 
-    internal static unsafe void RotateLeft(global::std.et* self, global::std.fl._Node* _Wherenode)
+    internal static unsafe void RotateLeft(global::std._Tree* self, global::std._Tree_nod._Node* _Wherenode)
     {
-        global::std.fl._Node* pivot = *global::Module1.NodeRight(_Wherenode);
+        global::std._Tree_nod._Node* pivot = *global::Module1.NodeRight(_Wherenode);
         *global::Module1.NodeRight(_Wherenode) = *global::Module1.NodeLeft(pivot);
         if (*global::Module1.NodeIsNil(*global::Module1.NodeLeft(pivot)) == 0)
         {
@@ -472,21 +472,21 @@ internal partial class Module1
         *global::Module1.NodeParent(_Wherenode) = pivot;
     }
 
-    internal static unsafe global::std.fl._Node** TreeRightmost(global::std.et* self)
+    internal static unsafe global::std._Tree_nod._Node** TreeRightmost(global::std._Tree* self)
     {
-        global::std.fl._Node** result = global::Module1.NodeRight(*(global::std.fl._Node**)((nint)self + 8));
+        global::std._Tree_nod._Node** result = global::Module1.NodeRight(*(global::std._Tree_nod._Node**)((nint)self + 8));
         return result;
     }
 
-    internal static unsafe global::std.fl._Node** TreeRoot(global::std.et* self)
+    internal static unsafe global::std._Tree_nod._Node** TreeRoot(global::std._Tree* self)
     {
-        global::std.fl._Node** result = global::Module1.NodeParent(*(global::std.fl._Node**)((nint)self + 8));
+        global::std._Tree_nod._Node** result = global::Module1.NodeParent(*(global::std._Tree_nod._Node**)((nint)self + 8));
         return result;
     }
 
-    internal static unsafe void RotateRight(global::std.et* self, global::std.fl._Node* _Wherenode)
+    internal static unsafe void RotateRight(global::std._Tree* self, global::std._Tree_nod._Node* _Wherenode)
     {
-        global::std.fl._Node* pivot = *global::Module1.NodeLeft(_Wherenode);
+        global::std._Tree_nod._Node* pivot = *global::Module1.NodeLeft(_Wherenode);
         *global::Module1.NodeLeft(_Wherenode) = *global::Module1.NodeRight(pivot);
         if (*global::Module1.NodeIsNil(*global::Module1.NodeRight(pivot)) == 0)
         {
@@ -509,149 +509,149 @@ internal partial class Module1
         *global::Module1.NodeParent(_Wherenode) = pivot;
     }
 
-    internal static unsafe sbyte* NodeColor(global::std.fl._Node* _Pnode)
+    internal static unsafe sbyte* NodeColor(global::std._Tree_nod._Node* _Pnode)
     {
         sbyte* result = (sbyte*)((nint)_Pnode + 48);
         return result;
     }
 
-    internal static unsafe sbyte* NodeIsNil(global::std.fl._Node* _Pnode)
+    internal static unsafe sbyte* NodeIsNil(global::std._Tree_nod._Node* _Pnode)
     {
         sbyte* result = (sbyte*)((nint)_Pnode + 49);
         return result;
     }
 
-    internal static unsafe global::std.fl._Node** NodeLeft(global::std.fl._Node* _Pnode)
+    internal static unsafe global::std._Tree_nod._Node** NodeLeft(global::std._Tree_nod._Node* _Pnode)
     {
-        global::std.fl._Node** result = (global::std.fl._Node**)_Pnode;
+        global::std._Tree_nod._Node** result = (global::std._Tree_nod._Node**)_Pnode;
         return result;
     }
 
-    internal static unsafe global::std.fl._Node** NodeParent(global::std.fl._Node* _Pnode)
+    internal static unsafe global::std._Tree_nod._Node** NodeParent(global::std._Tree_nod._Node* _Pnode)
     {
-        global::std.fl._Node** result = (global::std.fl._Node**)((nint)_Pnode + 4);
+        global::std._Tree_nod._Node** result = (global::std._Tree_nod._Node**)((nint)_Pnode + 4);
         return result;
     }
 
-    internal static unsafe global::std.fl._Node** NodeRight(global::std.fl._Node* _Pnode)
+    internal static unsafe global::std._Tree_nod._Node** NodeRight(global::std._Tree_nod._Node* _Pnode)
     {
-        global::std.fl._Node** result = (global::std.fl._Node**)((nint)_Pnode + 8);
+        global::std._Tree_nod._Node** result = (global::std._Tree_nod._Node**)((nint)_Pnode + 8);
         return result;
     }
 
-    internal static unsafe global::std.fp* NodeValue(global::std.fl._Node* _Pnode)
+    internal static unsafe global::std.pair* NodeValue(global::std._Tree_nod._Node* _Pnode)
     {
-        global::std.fp* result = (global::std.fp*)((nint)_Pnode + 12);
+        global::std.pair* result = (global::std.pair*)((nint)_Pnode + 12);
         return result;
     }
 
-    internal static unsafe global::std.fl._Node* SubtreeMax(global::std.fl._Node* _Pnode)
+    internal static unsafe global::std._Tree_nod._Node* SubtreeMax(global::std._Tree_nod._Node* _Pnode)
     {
         while (*global::Module1.NodeIsNil(*global::Module1.NodeRight(_Pnode)) == 0)
         {
             _Pnode = *global::Module1.NodeRight(_Pnode);
         }
-        global::std.fl._Node* result = _Pnode;
+        global::std._Tree_nod._Node* result = _Pnode;
         return result;
     }
 
-    internal static unsafe global::std.fl._Node* SubtreeMin(global::std.fl._Node* _Pnode)
+    internal static unsafe global::std._Tree_nod._Node* SubtreeMin(global::std._Tree_nod._Node* _Pnode)
     {
         while (*global::Module1.NodeIsNil(*global::Module1.NodeLeft(_Pnode)) == 0)
         {
             _Pnode = *global::Module1.NodeLeft(_Pnode);
         }
-        global::std.fl._Node* result = _Pnode;
+        global::std._Tree_nod._Node* result = _Pnode;
         return result;
     }
 
-    internal static unsafe global::std.fi* ConstructTreeConstIterator(global::std.fi* self, global::std.fl._Node* _Pnode, global::std.fg* _Plist)
+    internal static unsafe global::std._Tree_const_iterator* ConstructTreeConstIterator(global::std._Tree_const_iterator* self, global::std._Tree_nod._Node* _Pnode, global::std._Tree_val* _Plist)
     {
-        global::Module1.gpr((global::std.fj*)self, _Pnode, _Plist);
+        global::Module1.ConstructTreeUncheckedIterator((global::std._Tree_unchecked_const_iterator*)self, _Pnode, _Plist);
         return self;
     }
 
-    internal static unsafe global::std.fl._Node* TreeIteratorNode(global::std.fj* self)
+    internal static unsafe global::std._Tree_nod._Node* TreeIteratorNode(global::std._Tree_unchecked_const_iterator* self)
     {
-        global::std.fl._Node* result = *(global::std.fl._Node**)((nint)self + 8);
+        global::std._Tree_nod._Node* result = *(global::std._Tree_nod._Node**)((nint)self + 8);
         return result;
     }
 
-    internal static unsafe global::std.fj* IncrementTreeIterator(global::std.fj* self)
+    internal static unsafe global::std._Tree_unchecked_const_iterator* IncrementTreeIterator(global::std._Tree_unchecked_const_iterator* self)
     {
-        global::std.fl._Node* parent;
-        if (*global::Module1.NodeIsNil(*(global::std.fl._Node**)((nint)self + 8)) != 0)
+        global::std._Tree_nod._Node* parent;
+        if (*global::Module1.NodeIsNil(*(global::std._Tree_nod._Node**)((nint)self + 8)) != 0)
         {
         }
-        else if (*global::Module1.NodeIsNil(*global::Module1.NodeRight(*(global::std.fl._Node**)((nint)self + 8))) == 0)
+        else if (*global::Module1.NodeIsNil(*global::Module1.NodeRight(*(global::std._Tree_nod._Node**)((nint)self + 8))) == 0)
         {
-            *(global::std.fl._Node**)((nint)self + 8) = global::Module1.SubtreeMin(*global::Module1.NodeRight(*(global::std.fl._Node**)((nint)self + 8)));
+            *(global::std._Tree_nod._Node**)((nint)self + 8) = global::Module1.SubtreeMin(*global::Module1.NodeRight(*(global::std._Tree_nod._Node**)((nint)self + 8)));
         }
         else
         {
             while (true)
             {
-                parent = *global::Module1.NodeParent(*(global::std.fl._Node**)((nint)self + 8));
-                if (*global::Module1.NodeIsNil(parent) != 0 || *(global::std.fl._Node**)((nint)self + 8) != *global::Module1.NodeRight(parent))
+                parent = *global::Module1.NodeParent(*(global::std._Tree_nod._Node**)((nint)self + 8));
+                if (*global::Module1.NodeIsNil(parent) != 0 || *(global::std._Tree_nod._Node**)((nint)self + 8) != *global::Module1.NodeRight(parent))
                 {
                     break;
                 }
-                *(global::std.fl._Node**)((nint)self + 8) = parent;
+                *(global::std._Tree_nod._Node**)((nint)self + 8) = parent;
             }
-            *(global::std.fl._Node**)((nint)self + 8) = parent;
+            *(global::std._Tree_nod._Node**)((nint)self + 8) = parent;
         }
-        global::std.fj* result = self;
+        global::std._Tree_unchecked_const_iterator* result = self;
         return result;
     }
 
-    internal static unsafe global::std.fk* ConstructTreeIteratorBase(global::std.fk* self)
+    internal static unsafe global::std._Tree_iterator_base* ConstructTreeIteratorBase(global::std._Tree_iterator_base* self)
     {
         global::Module1.ConstructIteratorBase((global::std._Iterator_base12*)self);
         return self;
     }
 
-    internal static unsafe global::std.fn* RebindAllocator(global::std.fn* self, global::std.eu* other)
+    internal static unsafe global::std.allocator_proxy* RebindAllocator(global::std.allocator_proxy* self, global::std.allocator_char* other)
     {
         return self;
     }
 
-    internal static unsafe void ConstructWithAllocator(global::std.fn* _Alval, global::std._Container_proxy* _Pdest, global::std._Container_proxy* _Src)
+    internal static unsafe void ConstructWithAllocator(global::std.allocator_proxy* _Alval, global::std._Container_proxy* _Pdest, global::std._Container_proxy* _Src)
     {
-        global::Module1.grx(_Alval, _Pdest, global::Module1.ForwardContainerProxy(_Src));
+        global::Module1.AllocatorConstruct(_Alval, _Pdest, global::Module1.ForwardContainerProxy(_Src));
     }
 
-    internal static unsafe void DestroyWithAllocator(global::std.fn* _Alval, global::std._Container_proxy* _Pdest)
+    internal static unsafe void DestroyWithAllocator(global::std.allocator_proxy* _Alval, global::std._Container_proxy* _Pdest)
     {
         global::Module1.DestroyContainerProxy(_Alval, _Pdest);
     }
 
-    internal static unsafe global::std.fn* RebindAllocator(global::std.fn* self, global::std.ez* other)
+    internal static unsafe global::std.allocator_proxy* RebindAllocator(global::std.allocator_proxy* self, global::std.allocator_wchar_t* other)
     {
         return self;
     }
 
-    internal static unsafe global::std.fn* RebindAllocator(global::std.fn* self, global::std.fm* other)
+    internal static unsafe global::std.allocator_proxy* RebindAllocator(global::std.allocator_proxy* self, global::std.allocator_node* other)
     {
         return self;
     }
 
-    internal static unsafe global::std.fp* ForwardValue(global::std.fp* _Val)
+    internal static unsafe global::std.pair* ForwardValue(global::std.pair* _Val)
     {
-        global::std.fp* result = _Val;
+        global::std.pair* result = _Val;
         return result;
     }
 
-    internal static unsafe void DestroyNodeValue(global::std.fq* _Alval, global::std.fp* _Pdest)
+    internal static unsafe void DestroyNodeValue(global::std.allocator_pair* _Alval, global::std.pair* _Pdest)
     {
         global::Module1.DestroyValue(_Alval, _Pdest);
     }
 
-    internal static unsafe void DestroyValue(global::std.fq* self, global::std.fp* _Ptr)
+    internal static unsafe void DestroyValue(global::std.allocator_pair* self, global::std.pair* _Ptr)
     {
         global::Module1.DestroyPair(_Ptr);
     }
 
-    internal static unsafe void DestroyContainerProxy(global::std.fn* self, global::std._Container_proxy* _Ptr)
+    internal static unsafe void DestroyContainerProxy(global::std.allocator_proxy* self, global::std._Container_proxy* _Ptr)
     {
         global::Module1.DestroyProxyObject(_Ptr);
     }
@@ -668,7 +668,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void DestroyPair(global::std.fp* _Ptr)
+    internal static unsafe void DestroyPair(global::std.pair* _Ptr)
     {
         global::Module1.PairDeletingDestructor(_Ptr, 0U);
     }
@@ -677,7 +677,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void* PairDeletingDestructor(global::std.fp* self, uint flags)
+    internal static unsafe void* PairDeletingDestructor(global::std.pair* self, uint flags)
     {
         global::Module1.PairDestruct(self);
         if ((flags & 1U) != 0U)
@@ -688,14 +688,14 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void PairDestruct(global::std.fp* self)
+    internal static unsafe void PairDestruct(global::std.pair* self)
     {
-        global::Module1.PairBaseDestruct((global::std.fw*)self);
+        global::Module1.PairBaseDestruct((global::std._Pair_base*)self);
     }
 
-    internal static unsafe void PairBaseDestruct(global::std.fw* self)
+    internal static unsafe void PairBaseDestruct(global::std._Pair_base* self)
     {
-        global::Module1.NarrowStringTidy((global::std.dh*)((nint)self + 4), true, 0U);
+        global::Module1.NarrowStringTidy((global::std.@string*)((nint)self + 4), true, 0U);
     }
 
     internal static unsafe uint GetApplicationRecoveryPingInterval(global::CWinApp* self)
@@ -834,9 +834,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void DestroySentry(global::std.dp.sentry* self)
+    internal static unsafe void DestroySentry(global::std.ostream.sentry* self)
     {
-        global::Module1.hdi((global::std.dp._Sentry_base*)self);
+        global::Module1.DestroySentryBase((global::std.ostream._Sentry_base*)self);
     }
 
     internal static unsafe EZGemPlus* GemConstruct(EZGemPlus* self)
