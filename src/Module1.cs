@@ -356,37 +356,37 @@ internal partial class Module1
 	internal unsafe static int SetSubstBatchMove(EZGemPlus* h, int nCount, CStringArray* psaSubstList, sbyte* sBatchLocID, int nStartPosInBatch, int nTransState)
 	{
 		char** ptr = null;
-		int num;
+		int i;
 		if (nCount > 0)
 		{
-			uint num2 = (uint)nCount;
-			uint num3;
-			if (num2 <= 1073741823u)
+			uint count = (uint)nCount;
+			uint size;
+			if (count <= 1073741823u)
 			{
-				num3 = num2 * 4u;
+				size = count * 4u;
 			}
 			else
 			{
-				num3 = uint.MaxValue;
+				size = uint.MaxValue;
 			}
-			ptr = (char**)@new(num3);
+			ptr = (char**)@new(size);
 		}
-		num = 0;
-		while (num < nCount)
+		i = 0;
+		while (i < nCount)
 		{
-			*(int*)((nint)ptr + (nint)num * 4) = AllocSysString(GetAt(psaSubstList, num));
-			num++;
+			*(int*)((nint)ptr + (nint)i * 4) = AllocSysString(GetAt(psaSubstList, i));
+			i++;
 		}
-		int num4 = EZGEM_SetSubstBatchMove(*(int*)h, nCount, ptr, sBatchLocID, nStartPosInBatch, nTransState);
-		int num5 = 0;
-		while (num5 < nCount)
+		int s = EZGEM_SetSubstBatchMove(*(int*)h, nCount, ptr, sBatchLocID, nStartPosInBatch, nTransState);
+		int j = 0;
+		while (j < nCount)
 		{
-			SysFreeString(*(int*)((nint)ptr + (nint)num5 * 4));
-			num5++;
+			SysFreeString(*(int*)((nint)ptr + (nint)j * 4));
+			j++;
 		}
 		delete((void*)ptr);
 		ptr = null;
-		return num4;
+		return s;
 	}
 
 	internal unsafe static int SetSubstTranState(EZGemPlus* h, sbyte* sSubstID, int nTranState)
@@ -505,7 +505,7 @@ internal partial class Module1
 
 	internal unsafe static AFX_MSGMAP* GetMessageMap(CEZGemPlusDLL_SampleDlg* h)
 	{
-		AFX_MSGMAP* s = gzb();
+		AFX_MSGMAP* s = CEZGemPlusDLL_SampleDlgMessageMap();
 		return s;
 	}
 
@@ -526,13 +526,13 @@ internal partial class Module1
 	internal unsafe static void OnEZGemPlusEvent(void* lpHandle, short nEventId, int lParam)
 	{
 		CEZGemPlusDLL_SampleDlg* h = (CEZGemPlusDLL_SampleDlg*)lpHandle;
-		gzr(h, nEventId, lParam);
+		LogEvent(h, nEventId, lParam);
 	}
 
 	internal unsafe static void OnEZGemPlusMsg(void* lpHandle, int lMsgId)
 	{
 		CEZGemPlusDLL_SampleDlg* h = (CEZGemPlusDLL_SampleDlg*)lpHandle;
-		gzs(h, lMsgId);
+		LogMsg(h, lMsgId);
 	}
 
 	internal unsafe static std._Tree_iterator* AssignTreeIterator(std._Tree_iterator* h, std._Tree_iterator* s)
@@ -592,16 +592,16 @@ internal partial class Module1
 	internal unsafe static void OnClickedTransferState3(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetTransferState((EZGemPlus*)((nint)h + 184), num, 3);
+		SetTransferState((EZGemPlus*)((nint)h + 184), nPortID, 3);
 		SetCurSel((CComboBox*)((nint)h + 780), 5);
 		SetFocus(GetDlgItem((CWnd*)h, 1037));
 	}
@@ -609,237 +609,237 @@ internal partial class Module1
 	internal unsafe static void OnClickedCarrierArrived(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetCarrierArrived((EZGemPlus*)((nint)h + 184), num);
+		SetCarrierArrived((EZGemPlus*)((nint)h + 184), nPortID);
 	}
 
 	internal unsafe static void OnClickedTransferState4(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetTransferState((EZGemPlus*)((nint)h + 184), num, 4);
+		SetTransferState((EZGemPlus*)((nint)h + 184), nPortID, 4);
 	}
 
 	internal unsafe static void OnClickedCarrierRemoved(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetCarrierRemoved((EZGemPlus*)((nint)h + 184), num);
+		SetCarrierRemoved((EZGemPlus*)((nint)h + 184), nPortID);
 	}
 
 	internal unsafe static void OnClickedAccessMode(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		int num2 = GetCheck((CButton*)GetDlgItem((CWnd*)h, 1034));
-		SetLoadPortAccessMode((EZGemPlus*)((nint)h + 184), num, num2);
+		int nMode = GetCheck((CButton*)GetDlgItem((CWnd*)h, 1034));
+		SetLoadPortAccessMode((EZGemPlus*)((nint)h + 184), nPortID, nMode);
 	}
 
 	internal unsafe static void OnClickedDock(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetDockState((EZGemPlus*)((nint)h + 184), num, 1);
+		SetDockState((EZGemPlus*)((nint)h + 184), nPortID, 1);
 	}
 
 	internal unsafe static void OnClickedDoorState1(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetDoorState((EZGemPlus*)((nint)h + 184), num, 1);
+		SetDoorState((EZGemPlus*)((nint)h + 184), nPortID, 1);
 	}
 
 	internal unsafe static void OnClickedDoorState0(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetDoorState((EZGemPlus*)((nint)h + 184), num, 0);
+		SetDoorState((EZGemPlus*)((nint)h + 184), nPortID, 0);
 	}
 
 	internal unsafe static void OnClickedUndock(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetDockState((EZGemPlus*)((nint)h + 184), num, 0);
+		SetDockState((EZGemPlus*)((nint)h + 184), nPortID, 0);
 	}
 
 	internal unsafe static void OnClickedClamp(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetClampState((EZGemPlus*)((nint)h + 184), num, 1);
+		SetClampState((EZGemPlus*)((nint)h + 184), nPortID, 1);
 	}
 
 	internal unsafe static void OnClickedUnclamp(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetClampState((EZGemPlus*)((nint)h + 184), num, 0);
+		SetClampState((EZGemPlus*)((nint)h + 184), nPortID, 0);
 	}
 
 	internal unsafe static void OnClickedTransferState5(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetTransferState((EZGemPlus*)((nint)h + 184), num, 5);
+		SetTransferState((EZGemPlus*)((nint)h + 184), nPortID, 5);
 	}
 
 	internal unsafe static void OnClickedCarrierIDVerified(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 2);
+		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), nPortID, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 2);
 	}
 
 	internal unsafe static void OnClickedCarrierIDVerifyFailed(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 3);
+		SetCarrierIDStatus((EZGemPlus*)((nint)h + 184), nPortID, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 3);
 	}
 
 	internal unsafe static void OnClickedSlotMapVerified(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 2);
+		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), nPortID, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 2);
 	}
 
 	internal unsafe static void OnClickedSlotMapVerifyFailed(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
-		int num = 0;
+		int nPortID = 0;
 		if (GetCheck((CButton*)((nint)h + 1244)) != 0)
 		{
-			num = 1;
+			nPortID = 1;
 		}
 		if (GetCheck((CButton*)((nint)h + 1360)) != 0)
 		{
-			num = 2;
+			nPortID = 2;
 		}
-		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), num, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 3);
+		SetSlotMapStatus((EZGemPlus*)((nint)h + 184), nPortID, GetString((ATL.CSimpleStringT*)((nint)h + 1476)), 3);
 	}
 
 	internal unsafe static void OnClickedForwardFirst(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hbo(h);
+		MoveSubstrateToPM1(h);
 	}
 
 	internal unsafe static void OnClickedForwardSecond(CEZGemPlusDLL_SampleDlg* h)
 	{
-		hbp(h);
+		MoveSubstrateToPM2(h);
 	}
 
 	internal unsafe static void OnClickedDeleteAllSubstrate(CEZGemPlusDLL_SampleDlg* h)
@@ -951,7 +951,7 @@ internal partial class Module1
 	}
 
 	// CEZGemPlusDLL_SampleDlg::GetThisMessageMap
-	internal unsafe static AFX_MSGMAP* gzb()
+	internal unsafe static AFX_MSGMAP* CEZGemPlusDLL_SampleDlgMessageMap()
 	{
 		if (dlgMessageMap == null)
 		{
@@ -991,7 +991,7 @@ internal partial class Module1
 	}
 
 	// CEZGemPlusDLL_SampleDlg::OnEZGemPlusEvent: the event in the log list
-	internal unsafe static void gzr(CEZGemPlusDLL_SampleDlg* h, short nEventId, int lParam)
+	internal unsafe static void LogEvent(CEZGemPlusDLL_SampleDlg* h, short nEventId, int lParam)
 	{
 		fixed (byte* line = System.Text.Encoding.ASCII.GetBytes("Event " + nEventId + ", " + lParam + "\0"))
 		{
@@ -1000,7 +1000,7 @@ internal partial class Module1
 	}
 
 	// CEZGemPlusDLL_SampleDlg::OnEZGemPlusMsg: the received message's S/F in the log list, then the message closed
-	internal unsafe static void gzs(CEZGemPlusDLL_SampleDlg* h, int lMsgId)
+	internal unsafe static void LogMsg(CEZGemPlusDLL_SampleDlg* h, int lMsgId)
 	{
 		short nStream;
 		short nFunction;
@@ -1015,7 +1015,7 @@ internal partial class Module1
 	}
 
 	// CEZGemPlusDLL_SampleDlg: the substrate of edit 1043 forwarded to PM1, created if the driver lacks it
-	internal unsafe static void hbo(CEZGemPlusDLL_SampleDlg* h)
+	internal unsafe static void MoveSubstrateToPM1(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
 		CreateSubstrate((EZGemPlus*)((nint)h + 184), GetString((ATL.CSimpleStringT*)((nint)h + 1480)));
@@ -1023,7 +1023,7 @@ internal partial class Module1
 	}
 
 	// CEZGemPlusDLL_SampleDlg: the substrate of edit 1043 forwarded to PM2
-	internal unsafe static void hbp(CEZGemPlusDLL_SampleDlg* h)
+	internal unsafe static void MoveSubstrateToPM2(CEZGemPlusDLL_SampleDlg* h)
 	{
 		UpdateData((CWnd*)h, 1);
 		SetSubstrateMove((EZGemPlus*)((nint)h + 184), GetString((ATL.CSimpleStringT*)((nint)h + 1480)), Lit("PM2"), 2);

@@ -100,7 +100,7 @@ internal partial class Module1
 
     internal static unsafe global::AFX_MSGMAP* GetAppMessageMap(global::CEZGemPlusDLL_SampleApp* self)
     {
-        global::AFX_MSGMAP* result = global::Module1.goj();
+        global::AFX_MSGMAP* result = global::Module1.CEZGemPlusDLL_SampleAppMessageMap();
         return result;
     }
 
@@ -124,7 +124,7 @@ internal partial class Module1
     }
 
     // CEZGemPlusDLL_SampleApp::GetThisMessageMap: no entries of its own
-    internal static unsafe global::AFX_MSGMAP* goj()
+    internal static unsafe global::AFX_MSGMAP* CEZGemPlusDLL_SampleAppMessageMap()
     {
         if (appMessageMap == null)
         {
