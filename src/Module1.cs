@@ -384,7 +384,7 @@ internal partial class Module1
 			SysFreeString(*(int*)((nint)ptr + (nint)j * 4));
 			j++;
 		}
-		delete((void*)ptr);
+		delete(ptr);
 		ptr = null;
 		return s;
 	}
@@ -922,7 +922,7 @@ internal partial class Module1
 	// CEZGemPlusDLL_SampleDlg::CEZGemPlusDLL_SampleDlg
 	internal unsafe static CEZGemPlusDLL_SampleDlg* ConstructDialog(CEZGemPlusDLL_SampleDlg* h)
 	{
-		memset(h, 0, 4188U);
+		memset(h, 0, (uint)sizeof(CEZGemPlusDLL_SampleDlg));
 		GemConstruct((EZGemPlus*)((nint)h + 184));
 		*(int*)((nint)h + 188) = LoadIcon(128);
 		return h;
@@ -956,8 +956,8 @@ internal partial class Module1
 		if (dlgMessageMap == null)
 		{
 			AFX_MSGMAP_ENTRY* e = (AFX_MSGMAP_ENTRY*)@new((uint)sizeof(AFX_MSGMAP_ENTRY) * 27U);
-			e[0] = new AFX_MSGMAP_ENTRY { nMessage = WM_SYSCOMMAND, nSig = AfxSig_vwl, pfn = (void*)(delegate*<CEZGemPlusDLL_SampleDlg*, uint, int, void>)&OnSysCommand };
-			e[1] = new AFX_MSGMAP_ENTRY { nMessage = WM_QUERYDRAGICON, nSig = AfxSig_hv, pfn = (void*)(delegate*<CEZGemPlusDLL_SampleDlg*, HICON__*>)&OnQueryDragIcon };
+			e[0] = new AFX_MSGMAP_ENTRY { nMessage = WM_SYSCOMMAND, nSig = AfxSig_vwl, pfn = (delegate*<CEZGemPlusDLL_SampleDlg*, uint, int, void>)&OnSysCommand };
+			e[1] = new AFX_MSGMAP_ENTRY { nMessage = WM_QUERYDRAGICON, nSig = AfxSig_hv, pfn = (delegate*<CEZGemPlusDLL_SampleDlg*, HICON__*>)&OnQueryDragIcon };
 			e[2] = ON_BN_CLICKED(1200, &OnClickedGemCommand);
 			e[3] = ON_BN_CLICKED(1201, &OnClickedAlarmSet);
 			e[4] = ON_BN_CLICKED(1202, &OnClickedAlarmClear);
@@ -984,7 +984,7 @@ internal partial class Module1
 			e[25] = ON_BN_CLICKED(1223, &OnClickedDeleteAllSubstrate);
 			e[26] = default;
 			dlgMessageMap = (AFX_MSGMAP*)@new((uint)sizeof(AFX_MSGMAP));
-			dlgMessageMap->pfnGetBaseMap = (void*)(delegate*<AFX_MSGMAP*>)&CDialogExMessageMap;
+			dlgMessageMap->pfnGetBaseMap = (delegate*<AFX_MSGMAP*>)&CDialogExMessageMap;
 			dlgMessageMap->lpEntries = e;
 		}
 		return dlgMessageMap;

@@ -3,7 +3,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName()]
     internal static unsafe global::std._Exception_ptr* CopyExceptionPtr(global::std._Exception_ptr* self, global::std._Exception_ptr* _Rhs)
     {
-        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
+        __ExceptionPtrCopy(self, _Rhs);
         return self;
     }
 
@@ -26,7 +26,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* NarrowCopy(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* result = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
+        sbyte* result = (sbyte*)memcpy(_First1, _First2, _Count);
         return result;
     }
 
@@ -116,10 +116,10 @@ internal partial class Module1
     // CEZGemPlusDLL_SampleApp::InitInstance: the dialog, run modal; FALSE ends the application
     internal static unsafe int InitInstance(global::CEZGemPlusDLL_SampleApp* self)
     {
-        global::CEZGemPlusDLL_SampleDlg* dlg = global::Module1.ConstructDialog((global::CEZGemPlusDLL_SampleDlg*)@new(4188U));
+        global::CEZGemPlusDLL_SampleDlg* dlg = global::Module1.ConstructDialog((global::CEZGemPlusDLL_SampleDlg*)@new((uint)sizeof(global::CEZGemPlusDLL_SampleDlg)));
         global::Module1.DoModal((global::CWnd*)dlg, 102);
         global::Module1.GemStop((EZGemPlus*)((nint)dlg + 184));
-        delete((void*)dlg);
+        delete(dlg);
         return 0;
     }
 
@@ -197,7 +197,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateNarrow(global::std.allocator_char* self, sbyte* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe global::std.wstring* AssignWideSubstring(global::std.wstring* self, global::std.wstring* _Right, uint _Roff, uint _Count)
@@ -356,17 +356,17 @@ internal partial class Module1
 
     internal static unsafe void DeallocateWide(global::std.allocator_wchar_t* self, char* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void DeallocateTreeNode(global::std.allocator_node* self, global::std._Tree_nod._Node* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe void DeallocateContainerProxy(global::std.allocator_proxy* self, global::std._Container_proxy* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe global::std._Container_proxy* AllocateContainerProxy(global::std.allocator_proxy* self, uint _Count)
@@ -682,9 +682,9 @@ internal partial class Module1
         global::Module1.PairDestruct(self);
         if ((flags & 1U) != 0U)
         {
-            delete((void*)self);
+            delete(self);
         }
-        void* result = (void*)self;
+        void* result = self;
         return result;
     }
 
@@ -764,13 +764,13 @@ internal partial class Module1
 
     internal static unsafe char* wmemmove(char* _S1, char* _S2, uint _N)
     {
-        char* result = (char*)memmove((void*)_S1, (void*)_S2, _N * 2U);
+        char* result = (char*)memmove(_S1, _S2, _N * 2U);
         return result;
     }
 
     internal static unsafe char* wmemcpy(char* _S1, char* _S2, uint _N)
     {
-        char* result = (char*)memcpy((void*)_S1, (void*)_S2, _N * 2U);
+        char* result = (char*)memcpy(_S1, _S2, _N * 2U);
         return result;
     }
 
@@ -780,19 +780,19 @@ internal partial class Module1
 
     internal static unsafe uint NarrowLength(sbyte* _First)
     {
-        uint result = (uint)strlen(_First);
+        uint result = strlen(_First);
         return result;
     }
 
     internal static unsafe sbyte* NarrowMove(sbyte* _First1, sbyte* _First2, uint _Count)
     {
-        sbyte* result = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+        sbyte* result = (sbyte*)memmove(_First1, _First2, _Count);
         return result;
     }
 
     internal static unsafe sbyte* NarrowFill(sbyte* _First, uint _Count, sbyte _Ch)
     {
-        sbyte* result = (sbyte*)memset((void*)_First, _Ch, _Count);
+        sbyte* result = (sbyte*)memset(_First, _Ch, _Count);
         return result;
     }
 

@@ -18,7 +18,7 @@ public unsafe class DialogTests : IDisposable
     public DialogTests()
     {
         Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-        dlg = ConstructDialog((CEZGemPlusDLL_SampleDlg*)@new(4188U));
+        dlg = ConstructDialog((CEZGemPlusDLL_SampleDlg*)@new((uint)sizeof(CEZGemPlusDLL_SampleDlg)));
         gem = (EZGemPlus*)((nint)dlg + 184);
         form = CreateDlgForm((CWnd*)dlg, 102);
         form.Show();
