@@ -2,8 +2,7 @@ internal partial class Module1
 {
 	internal unsafe static short SetFormatCode(EZGemPlus* h, sbyte* szItemName, sbyte* szFormatCode)
 	{
-		short s = EZGEM_SetFormatCode(*(int*)h, szItemName, szFormatCode);
-		return s;
+		return EZGEM_SetFormatCode(*(int*)h, szItemName, szFormatCode);
 	}
 
 	internal unsafe static void SetRemoteCommandErrorCode(EZGemPlus* h, int lMsgId, sbyte* szCommand, short nParamIndex, short nErrorCode)
@@ -13,344 +12,287 @@ internal partial class Module1
 
 	internal unsafe static int ResetMsgReceived(EZGemPlus* h, int lMsgId)
 	{
-		int s = EZGEM_ResetMsgReceived(*(int*)h, lMsgId);
-		return s;
+		return EZGEM_ResetMsgReceived(*(int*)h, lMsgId);
 	}
 
 	internal unsafe static int SetLoadPort(EZGemPlus* h, int nPortID, int nTransferState, int nAccessMode, sbyte* strLocationName, sbyte* strCarrierID)
 	{
-		int s = EZGEM_SetLoadPort(*(int*)h, nPortID, nTransferState, nAccessMode, strLocationName, strCarrierID);
-		return s;
+		return EZGEM_SetLoadPort(*(int*)h, nPortID, nTransferState, nAccessMode, strLocationName, strCarrierID);
 	}
 
 	internal unsafe static int SetTransferState(EZGemPlus* h, int nPortID, int nTransferState)
 	{
-		int s = EZGEM_SetTransferState(*(int*)h, nPortID, nTransferState);
-		return s;
+		return EZGEM_SetTransferState(*(int*)h, nPortID, nTransferState);
 	}
 
 	internal unsafe static int SetCarrierArrived(EZGemPlus* h, int nPortID)
 	{
-		int s = EZGEM_SetCarrierArrived(*(int*)h, nPortID);
-		return s;
+		return EZGEM_SetCarrierArrived(*(int*)h, nPortID);
 	}
 
 	internal unsafe static int SetCarrierRemoved(EZGemPlus* h, int nPortID)
 	{
-		int s = EZGEM_SetCarrierRemoved(*(int*)h, nPortID);
-		return s;
+		return EZGEM_SetCarrierRemoved(*(int*)h, nPortID);
 	}
 
 	internal unsafe static int SetDoorState(EZGemPlus* h, int nPortID, int nState)
 	{
-		int s = EZGEM_SetDoorState(*(int*)h, nPortID, nState);
-		return s;
+		return EZGEM_SetDoorState(*(int*)h, nPortID, nState);
 	}
 
 	internal unsafe static int SetDockState(EZGemPlus* h, int nPortID, int nState)
 	{
-		int s = EZGEM_SetDockState(*(int*)h, nPortID, nState);
-		return s;
+		return EZGEM_SetDockState(*(int*)h, nPortID, nState);
 	}
 
 	internal unsafe static int SetClampState(EZGemPlus* h, int nPortID, int nState)
 	{
-		int s = EZGEM_SetClampState(*(int*)h, nPortID, nState);
-		return s;
+		return EZGEM_SetClampState(*(int*)h, nPortID, nState);
 	}
 
 	internal unsafe static int SetLoadPortAccessMode(EZGemPlus* h, int nPortID, int nMode)
 	{
-		int s = EZGEM_SetLoadPortAccessMode(*(int*)h, nPortID, nMode);
-		return s;
+		return EZGEM_SetLoadPortAccessMode(*(int*)h, nPortID, nMode);
 	}
 
 	internal unsafe static int SetCarrierAccessState(EZGemPlus* h, int nPortID, int nState, sbyte* strCarrierID)
 	{
-		int s = EZGEM_SetCarrierAccessState(*(int*)h, nPortID, nState, strCarrierID);
-		return s;
+		return EZGEM_SetCarrierAccessState(*(int*)h, nPortID, nState, strCarrierID);
 	}
 
 	internal unsafe static int SetCarrierIDRead(EZGemPlus* h, int nPortID, sbyte* strCarrierID, int nResult)
 	{
-		int s = EZGEM_SetCarrierIDRead(*(int*)h, nPortID, strCarrierID, nResult);
-		return s;
+		return EZGEM_SetCarrierIDRead(*(int*)h, nPortID, strCarrierID, nResult);
 	}
 
 	internal unsafe static int SetCarrierIDStatus(EZGemPlus* h, int nPortID, sbyte* strCarrierID, int nStatus)
 	{
-		int s = EZGEM_SetCarrierIDStatus(*(int*)h, nPortID, strCarrierID, nStatus);
-		return s;
+		return EZGEM_SetCarrierIDStatus(*(int*)h, nPortID, strCarrierID, nStatus);
 	}
 
 	internal unsafe static int SetSlotMapRead(EZGemPlus* h, int nPortID, sbyte* strCarrierID, sbyte* strSlotMap, int nResult)
 	{
-		int s = EZGEM_SetSlotMapRead(*(int*)h, nPortID, strCarrierID, strSlotMap, nResult);
-		return s;
+		return EZGEM_SetSlotMapRead(*(int*)h, nPortID, strCarrierID, strSlotMap, nResult);
 	}
 
 	internal unsafe static int SetSlotMapStatus(EZGemPlus* h, int nPortID, sbyte* strCarrierID, int nStatus)
 	{
-		int s = EZGEM_SetSlotMapStatus(*(int*)h, nPortID, strCarrierID, nStatus);
-		return s;
+		return EZGEM_SetSlotMapStatus(*(int*)h, nPortID, strCarrierID, nStatus);
 	}
 
 	internal unsafe static int ReplyCarrierAction(EZGemPlus* h, int lMsgId, int CAACK)
 	{
-		int s = EZGEM_ReplyCarrierAction(*(int*)h, lMsgId, CAACK);
-		return s;
+		return EZGEM_ReplyCarrierAction(*(int*)h, lMsgId, CAACK);
 	}
 
 	internal unsafe static int SetCarrierActionErrorCode(EZGemPlus* h, int lMsgId, int nErrorCode, sbyte* strErrorText)
 	{
-		int s = EZGEM_SetCarrierActionErrorCode(*(int*)h, lMsgId, nErrorCode, strErrorText);
-		return s;
+		return EZGEM_SetCarrierActionErrorCode(*(int*)h, lMsgId, nErrorCode, strErrorText);
 	}
 
 	internal unsafe static int DeleteCarrier(EZGemPlus* h, sbyte* sCarrierID)
 	{
-		int s = EZGEM_DeleteCarrier(*(int*)h, sCarrierID);
-		return s;
+		return EZGEM_DeleteCarrier(*(int*)h, sCarrierID);
 	}
 
 	internal unsafe static int DeleteAllCarrier(EZGemPlus* h)
 	{
-		int s = EZGEM_DeleteAllCarrier(*(int*)h);
-		return s;
+		return EZGEM_DeleteAllCarrier(*(int*)h);
 	}
 
 	internal unsafe static int CreateCarrierLoc(EZGemPlus* h, sbyte* szLocationID)
 	{
-		int s = EZGEM_CreateCarrierLoc(*(int*)h, szLocationID);
-		return s;
+		return EZGEM_CreateCarrierLoc(*(int*)h, szLocationID);
 	}
 
 	internal unsafe static int SetCarrierMove(EZGemPlus* h, sbyte* szCarrierID, sbyte* szLocationID)
 	{
-		int s = EZGEM_SetCarrierMove(*(int*)h, szCarrierID, szLocationID);
-		return s;
+		return EZGEM_SetCarrierMove(*(int*)h, szCarrierID, szLocationID);
 	}
 
 	internal unsafe static int GetCarrierCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetCarrierCount(*(int*)h);
-		return s;
+		return EZGEM_GetCarrierCount(*(int*)h);
 	}
 
 	internal unsafe static int GetCarrierLocCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetCarrierLocCount(*(int*)h);
-		return s;
+		return EZGEM_GetCarrierLocCount(*(int*)h);
 	}
 
 	internal unsafe static int SetCarrierInternalBufferMode(EZGemPlus* h, int nMode)
 	{
-		int s = EZGEM_SetCarrierInternalBufferMode(*(int*)h, nMode);
-		return s;
+		return EZGEM_SetCarrierInternalBufferMode(*(int*)h, nMode);
 	}
 
 	internal unsafe static int GetHostSetPrJobCount(EZGemPlus* h, int lMsgId)
 	{
-		int s = EZGEM_GetHostSetPrJobCount(*(int*)h, lMsgId);
-		return s;
+		return EZGEM_GetHostSetPrJobCount(*(int*)h, lMsgId);
 	}
 
 	internal unsafe static int GetPrJobRecipeMethod(EZGemPlus* h, sbyte* szPrJobID, int* pnRecipeMethod)
 	{
-		int s = EZGEM_GetPrJobRecipeMethod(*(int*)h, szPrJobID, pnRecipeMethod);
-		return s;
+		return EZGEM_GetPrJobRecipeMethod(*(int*)h, szPrJobID, pnRecipeMethod);
 	}
 
 	internal unsafe static int SetPrJobErrorCode(EZGemPlus* h, int lMsgId, sbyte* szPrJobID, int nErrorCode, sbyte* szErrorText)
 	{
-		int s = EZGEM_SetPrJobErrorCode(*(int*)h, lMsgId, szPrJobID, nErrorCode, szErrorText);
-		return s;
+		return EZGEM_SetPrJobErrorCode(*(int*)h, lMsgId, szPrJobID, nErrorCode, szErrorText);
 	}
 
 	internal unsafe static int ReplyHostSetPrJob(EZGemPlus* h, int lMsgId)
 	{
-		int s = EZGEM_ReplyHostSetPrJob(*(int*)h, lMsgId);
-		return s;
+		return EZGEM_ReplyHostSetPrJob(*(int*)h, lMsgId);
 	}
 
 	internal unsafe static int ReplyPrJobCommand(EZGemPlus* h, int lMsgId)
 	{
-		int s = EZGEM_ReplyPrJobCommand(*(int*)h, lMsgId);
-		return s;
+		return EZGEM_ReplyPrJobCommand(*(int*)h, lMsgId);
 	}
 
 	internal unsafe static int GetPrJobCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetPrJobCount(*(int*)h);
-		return s;
+		return EZGEM_GetPrJobCount(*(int*)h);
 	}
 
 	internal unsafe static int DeletePrJob(EZGemPlus* h, sbyte* szPrJobID)
 	{
-		int s = EZGEM_DeletePrJob(*(int*)h, szPrJobID);
-		return s;
+		return EZGEM_DeletePrJob(*(int*)h, szPrJobID);
 	}
 
 	internal unsafe static int DeleteAllPrJob(EZGemPlus* h)
 	{
-		int s = EZGEM_DeleteAllPrJob(*(int*)h);
-		return s;
+		return EZGEM_DeleteAllPrJob(*(int*)h);
 	}
 
 	internal unsafe static int GetPrJobState(EZGemPlus* h, sbyte* szPrJobID, int* pnPrJobState)
 	{
-		int s = EZGEM_GetPrJobState(*(int*)h, szPrJobID, pnPrJobState);
-		return s;
+		return EZGEM_GetPrJobState(*(int*)h, szPrJobID, pnPrJobState);
 	}
 
 	internal unsafe static int SetPrJobState(EZGemPlus* h, sbyte* szPrJobID, int nPrJobState)
 	{
-		int s = EZGEM_SetPrJobState(*(int*)h, szPrJobID, nPrJobState);
-		return s;
+		return EZGEM_SetPrJobState(*(int*)h, szPrJobID, nPrJobState);
 	}
 
 	internal unsafe static int CreatePrJob(EZGemPlus* h, sbyte* sPrJobID, int nAutoStart, sbyte* sCarrierList, sbyte* sSlotList, sbyte* sPPID)
 	{
-		int s = EZGEM_CreatePrJob(*(int*)h, sPrJobID, nAutoStart, sCarrierList, sSlotList, sPPID);
-		return s;
+		return EZGEM_CreatePrJob(*(int*)h, sPrJobID, nAutoStart, sCarrierList, sSlotList, sPPID);
 	}
 
 	internal unsafe static int AddPrJobParam(EZGemPlus* h, sbyte* sPrJobID, sbyte* sParamName, sbyte* sParamVal)
 	{
-		int s = EZGEM_AddPrJobParam(*(int*)h, sPrJobID, sParamName, sParamVal);
-		return s;
+		return EZGEM_AddPrJobParam(*(int*)h, sPrJobID, sParamName, sParamVal);
 	}
 
 	internal unsafe static int GetCtrlJobInfo(EZGemPlus* h, sbyte* szCtrlJobID, int* pnPrJobCount, int* pnAutoStart)
 	{
-		int s = EZGEM_GetCtrlJobInfo(*(int*)h, szCtrlJobID, pnPrJobCount, pnAutoStart);
-		return s;
+		return EZGEM_GetCtrlJobInfo(*(int*)h, szCtrlJobID, pnPrJobCount, pnAutoStart);
 	}
 
 	internal unsafe static int GetCtrlJobMtrlOutMapCount(EZGemPlus* h, sbyte* szCtrlJobID, int* pnMtrlOutMapCount)
 	{
-		int s = EZGEM_GetCtrlJobMtrlOutMapCount(*(int*)h, szCtrlJobID, pnMtrlOutMapCount);
-		return s;
+		return EZGEM_GetCtrlJobMtrlOutMapCount(*(int*)h, szCtrlJobID, pnMtrlOutMapCount);
 	}
 
 	internal unsafe static int GetCtrlJobCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetCtrlJobCount(*(int*)h);
-		return s;
+		return EZGEM_GetCtrlJobCount(*(int*)h);
 	}
 
 	internal unsafe static int ReplyCtrlJob(EZGemPlus* h, int lMsgId)
 	{
-		int s = EZGEM_ReplyCtrlJob(*(int*)h, lMsgId);
-		return s;
+		return EZGEM_ReplyCtrlJob(*(int*)h, lMsgId);
 	}
 
 	internal unsafe static int ReplyCtrlJobCommand(EZGemPlus* h, int lMsgId)
 	{
-		int s = EZGEM_ReplyCtrlJobCommand(*(int*)h, lMsgId);
-		return s;
+		return EZGEM_ReplyCtrlJobCommand(*(int*)h, lMsgId);
 	}
 
 	internal unsafe static int DeleteCtrlJob(EZGemPlus* h, sbyte* szCtrlJobID)
 	{
-		int s = EZGEM_DeleteCtrlJob(*(int*)h, szCtrlJobID);
-		return s;
+		return EZGEM_DeleteCtrlJob(*(int*)h, szCtrlJobID);
 	}
 
 	internal unsafe static int DeleteAllCtrlJob(EZGemPlus* h)
 	{
-		int s = EZGEM_DeleteAllCtrlJob(*(int*)h);
-		return s;
+		return EZGEM_DeleteAllCtrlJob(*(int*)h);
 	}
 
 	internal unsafe static int SetCtrlJobState(EZGemPlus* h, sbyte* szCtrlJobID, int nState)
 	{
-		int s = EZGEM_SetCtrlJobState(*(int*)h, szCtrlJobID, nState);
-		return s;
+		return EZGEM_SetCtrlJobState(*(int*)h, szCtrlJobID, nState);
 	}
 
 	internal unsafe static int GetCtrlJobState(EZGemPlus* h, sbyte* szCtrlJobID, int* pnState)
 	{
-		int s = EZGEM_GetCtrlJobState(*(int*)h, szCtrlJobID, pnState);
-		return s;
+		return EZGEM_GetCtrlJobState(*(int*)h, szCtrlJobID, pnState);
 	}
 
 	internal unsafe static int CreateCtrlJob(EZGemPlus* h, sbyte* sCtrlJobID, sbyte* sPrJobList, int nAutoStat)
 	{
-		int s = EZGEM_CreateCtrlJob(*(int*)h, sCtrlJobID, sPrJobList, nAutoStat);
-		return s;
+		return EZGEM_CreateCtrlJob(*(int*)h, sCtrlJobID, sPrJobList, nAutoStat);
 	}
 
 	internal unsafe static int AddCtrlJobCarrierInputSpec(EZGemPlus* h, sbyte* szCtrlJobID, sbyte* szCarrierID)
 	{
-		int s = EZGEM_AddCtrlJobCarrierInputSpec(*(int*)h, szCtrlJobID, szCarrierID);
-		return s;
+		return EZGEM_AddCtrlJobCarrierInputSpec(*(int*)h, szCtrlJobID, szCarrierID);
 	}
 
 	internal unsafe static int AddCtrlJobMtrlOutSpec(EZGemPlus* h, sbyte* szCtrlJobID, sbyte* szSrcCarrierID, sbyte* szSrcSlotList, sbyte* szDestCarrierID, sbyte* szDestSlotList)
 	{
-		int s = EZGEM_AddCtrlJobMtrlOutSpec(*(int*)h, szCtrlJobID, szSrcCarrierID, szSrcSlotList, szDestCarrierID, szDestSlotList);
-		return s;
+		return EZGEM_AddCtrlJobMtrlOutSpec(*(int*)h, szCtrlJobID, szSrcCarrierID, szSrcSlotList, szDestCarrierID, szDestSlotList);
 	}
 
 	internal unsafe static int CreateSubstLoc(EZGemPlus* h, sbyte* sLocID)
 	{
-		int s = EZGEM_CreateSubstLoc(*(int*)h, sLocID);
-		return s;
+		return EZGEM_CreateSubstLoc(*(int*)h, sLocID);
 	}
 
 	internal unsafe static int CreateSubstBatchLoc(EZGemPlus* h, sbyte* sBatchLocID)
 	{
-		int s = EZGEM_CreateSubstBatchLoc(*(int*)h, sBatchLocID);
-		return s;
+		return EZGEM_CreateSubstBatchLoc(*(int*)h, sBatchLocID);
 	}
 
 	internal unsafe static int CreateSubstrate(EZGemPlus* h, sbyte* sSubstID)
 	{
-		int s = EZGEM_CreateSubstrate(*(int*)h, sSubstID);
-		return s;
+		return EZGEM_CreateSubstrate(*(int*)h, sSubstID);
 	}
 
 	internal unsafe static int GetSubstLocCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetSubstLocCount(*(int*)h);
-		return s;
+		return EZGEM_GetSubstLocCount(*(int*)h);
 	}
 
 	internal unsafe static int GetSubstBatchLocCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetSubstBatchLocCount(*(int*)h);
-		return s;
+		return EZGEM_GetSubstBatchLocCount(*(int*)h);
 	}
 
 	internal unsafe static int GetSubstrateCount(EZGemPlus* h)
 	{
-		int s = EZGEM_GetSubstrateCount(*(int*)h);
-		return s;
+		return EZGEM_GetSubstrateCount(*(int*)h);
 	}
 
 	internal unsafe static int GetSubstrateState(EZGemPlus* h, sbyte* sSubstID, int* pnTranState, int* pnProcState, int* pnReadState)
 	{
-		int s = EZGEM_GetSubstrateState(*(int*)h, sSubstID, pnTranState, pnProcState, pnReadState);
-		return s;
+		return EZGEM_GetSubstrateState(*(int*)h, sSubstID, pnTranState, pnProcState, pnReadState);
 	}
 
 	internal unsafe static int DeleteAllSubstrate(EZGemPlus* h)
 	{
-		int s = EZGEM_DeleteAllSubstrate(*(int*)h);
-		return s;
+		return EZGEM_DeleteAllSubstrate(*(int*)h);
 	}
 
 	internal unsafe static int DeleteSubstrate(EZGemPlus* h, sbyte* sSubstID)
 	{
-		int s = EZGEM_DeleteSubstrate(*(int*)h, sSubstID);
-		return s;
+		return EZGEM_DeleteSubstrate(*(int*)h, sSubstID);
 	}
 
 	internal unsafe static int SetSubstrateMove(EZGemPlus* h, sbyte* sSubstID, sbyte* sToLocID, int nTransferState)
 	{
-		int s = EZGEM_SetSubstrateMove(*(int*)h, sSubstID, sToLocID, nTransferState);
-		return s;
+		return EZGEM_SetSubstrateMove(*(int*)h, sSubstID, sToLocID, nTransferState);
 	}
 
 	internal unsafe static int SetSubstBatchMove(EZGemPlus* h, int nCount, CStringArray* psaSubstList, sbyte* sBatchLocID, int nStartPosInBatch, int nTransState)
@@ -391,62 +333,52 @@ internal partial class Module1
 
 	internal unsafe static int SetSubstTranState(EZGemPlus* h, sbyte* sSubstID, int nTranState)
 	{
-		int s = EZGEM_SetSubstTranState(*(int*)h, sSubstID, nTranState);
-		return s;
+		return EZGEM_SetSubstTranState(*(int*)h, sSubstID, nTranState);
 	}
 
 	internal unsafe static int SetSubstProcState(EZGemPlus* h, sbyte* sSubstID, int nProcState)
 	{
-		int s = EZGEM_SetSubstProcState(*(int*)h, sSubstID, nProcState);
-		return s;
+		return EZGEM_SetSubstProcState(*(int*)h, sSubstID, nProcState);
 	}
 
 	internal unsafe static int SetSubstReadState(EZGemPlus* h, sbyte* sSubstID, int nReadState)
 	{
-		int s = EZGEM_SetSubstReadState(*(int*)h, sSubstID, nReadState);
-		return s;
+		return EZGEM_SetSubstReadState(*(int*)h, sSubstID, nReadState);
 	}
 
 	internal unsafe static int SetSubstIDRead(EZGemPlus* h, sbyte* sSubstID, sbyte* sReadID, int nReadResult)
 	{
-		int s = EZGEM_SetSubstIDRead(*(int*)h, sSubstID, sReadID, nReadResult);
-		return s;
+		return EZGEM_SetSubstIDRead(*(int*)h, sSubstID, sReadID, nReadResult);
 	}
 
 	internal unsafe static int ReplySubstAction(EZGemPlus* h, int lMsgId, int nRetCode, int nErrCode, sbyte* szErrText)
 	{
-		int s = EZGEM_ReplySubstAction(*(int*)h, lMsgId, nRetCode, nErrCode, szErrText);
-		return s;
+		return EZGEM_ReplySubstAction(*(int*)h, lMsgId, nRetCode, nErrCode, szErrText);
 	}
 
 	internal unsafe static int SetSubstLocState(EZGemPlus* h, sbyte* sLocID, int nLocState)
 	{
-		int s = EZGEM_SetSubstLocState(*(int*)h, sLocID, nLocState);
-		return s;
+		return EZGEM_SetSubstLocState(*(int*)h, sLocID, nLocState);
 	}
 
 	internal unsafe static int GetAttrName(EZGemPlus* h, sbyte* sObjType, char** psAttrNameList)
 	{
-		int s = EZGEM_GetAttrName(*(int*)h, sObjType, psAttrNameList);
-		return s;
+		return EZGEM_GetAttrName(*(int*)h, sObjType, psAttrNameList);
 	}
 
 	internal unsafe static int GetAttrData(EZGemPlus* h, sbyte* sObjType, sbyte* sObjID, sbyte* sAttrName, char** psAttrData)
 	{
-		int s = EZGEM_GetAttrData(*(int*)h, sObjType, sObjID, sAttrName, psAttrData);
-		return s;
+		return EZGEM_GetAttrData(*(int*)h, sObjType, sObjID, sAttrName, psAttrData);
 	}
 
 	internal unsafe static int SetAttrData(EZGemPlus* h, sbyte* sObjType, sbyte* sObjID, sbyte* sAttrName, sbyte* sNewVal)
 	{
-		int s = EZGEM_SetAttrData(*(int*)h, sObjType, sObjID, sAttrName, sNewVal);
-		return s;
+		return EZGEM_SetAttrData(*(int*)h, sObjType, sObjID, sAttrName, sNewVal);
 	}
 
 	internal unsafe static int GetObjectList(EZGemPlus* h, sbyte* sObjType, char** psObjList)
 	{
-		int s = EZGEM_GetObjectList(*(int*)h, sObjType, psObjList);
-		return s;
+		return EZGEM_GetObjectList(*(int*)h, sObjType, psObjList);
 	}
 
 	internal unsafe static void DestroyMemberList(std.ostringstream* h)
@@ -505,8 +437,7 @@ internal partial class Module1
 
 	internal unsafe static AFX_MSGMAP* GetMessageMap(CEZGemPlusDLL_SampleDlg* h)
 	{
-		AFX_MSGMAP* s = CEZGemPlusDLL_SampleDlgMessageMap();
-		return s;
+		return CEZGemPlusDLL_SampleDlgMessageMap();
 	}
 
 	internal unsafe static void OnSysCommand(CEZGemPlusDLL_SampleDlg* h, uint nID, int lParam)
@@ -519,8 +450,7 @@ internal partial class Module1
 
 	internal unsafe static HICON__* OnQueryDragIcon(CEZGemPlusDLL_SampleDlg* h)
 	{
-		HICON__* s = (HICON__*)(*(int*)((nint)h + 188));
-		return s;
+		return (HICON__*)(*(int*)((nint)h + 188));
 	}
 
 	internal unsafe static void OnEZGemPlusEvent(void* lpHandle, short nEventId, int lParam)
@@ -538,30 +468,26 @@ internal partial class Module1
 	internal unsafe static std._Tree_iterator* AssignTreeIterator(std._Tree_iterator* h, std._Tree_iterator* s)
 	{
 		AssignTreeConstIterator((std._Tree_const_iterator*)h, (std._Tree_const_iterator*)s);
-		std._Tree_iterator* t = h;
-		return t;
+		return h;
 	}
 
 	internal unsafe static std._Tree_const_iterator* AssignTreeConstIterator(std._Tree_const_iterator* h, std._Tree_const_iterator* s)
 	{
 		AssignTreeUncheckedIterator((std._Tree_unchecked_const_iterator*)h, (std._Tree_unchecked_const_iterator*)s);
-		std._Tree_const_iterator* t = h;
-		return t;
+		return h;
 	}
 
 	internal unsafe static std._Tree_unchecked_const_iterator* AssignTreeUncheckedIterator(std._Tree_unchecked_const_iterator* h, std._Tree_unchecked_const_iterator* s)
 	{
 		AssignTreeIteratorBase((std._Tree_iterator_base*)h, (std._Tree_iterator_base*)s);
 		*(int*)((nint)h + 8) = *(int*)((nint)s + 8);
-		std._Tree_unchecked_const_iterator* t = h;
-		return t;
+		return h;
 	}
 
 	internal unsafe static std._Tree_iterator_base* AssignTreeIteratorBase(std._Tree_iterator_base* h, std._Tree_iterator_base* s)
 	{
 		AssignIteratorBase((std._Iterator_base12*)h, (std._Iterator_base12*)s);
-		std._Tree_iterator_base* t = h;
-		return t;
+		return h;
 	}
 
 	internal unsafe static void OnClickedGemCommand(CEZGemPlusDLL_SampleDlg* h)
@@ -849,20 +775,17 @@ internal partial class Module1
 
 	internal unsafe static std.@string* AssignString(std.@string* h, sbyte* _Ptr)
 	{
-		std.@string* s = NarrowStringAssign(h, _Ptr);
-		return s;
+		return NarrowStringAssign(h, _Ptr);
 	}
 
 	internal unsafe static sbyte* GetCString(std.@string* h)
 	{
-		sbyte* s = NarrowStringData(h);
-		return s;
+		return NarrowStringData(h);
 	}
 
 	internal unsafe static uint GetCapacity(std.@string* h)
 	{
-		uint s = (uint)(*(int*)((nint)h + 20));
-		return s;
+		return (uint)(*(int*)((nint)h + 20));
 	}
 
 	internal unsafe static int Underflow(std.stringbuf* h)
@@ -900,8 +823,7 @@ internal partial class Module1
 
 	internal unsafe static std.pair* GetIteratorProxy(std._Tree_iterator* h)
 	{
-		std.pair* s = TreeIteratorValue(h);
-		return s;
+		return TreeIteratorValue(h);
 	}
 
 	static readonly System.Collections.Generic.Dictionary<string, nint> literals = new System.Collections.Generic.Dictionary<string, nint>();
