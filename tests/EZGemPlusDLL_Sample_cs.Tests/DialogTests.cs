@@ -30,7 +30,7 @@ public unsafe class DialogTests : IDisposable
 
     static void SysCommand(Form f, int nID)
     {
-        Message m = Message.Create(f.Handle, 0x112, (IntPtr)nID, IntPtr.Zero);
+        Message m = Message.Create(f.Handle, (int)WM_SYSCOMMAND, (IntPtr)nID, IntPtr.Zero);
         f.WindowTarget.OnMessage(ref m);
     }
 
